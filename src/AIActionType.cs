@@ -1,0 +1,13 @@
+/// <summary>
+/// none is 0, so an unassigned field of this type reads as none.
+/// </summary>
+public enum AIActionType
+{
+    none,
+    gotoRandomPosition,
+    findBlood,
+    findExp,
+    followAttack,
+    escape,
+    useSkill
+}

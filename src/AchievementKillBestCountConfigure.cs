@@ -1,0 +1,13 @@
+using UnityEngine;
+using System;
+/// <summary>
+/// Best-kill target with diamond, coin and tank rewards as text.
+/// </summary>
+[Serializable]
+public class AchievementKillBestCountConfigure 
+{
+    public string Target;
+    public string Award_Diamond;
+    public string Award_Coin;
+    public string Award_TankID;
+}

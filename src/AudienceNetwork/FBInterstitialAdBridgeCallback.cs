@@ -1,0 +1,7 @@
+namespace AudienceNetwork
+{
+	/// <summary>
+	/// Parameterless callback, the public counterpart of FBInterstitialAdBridgeExternalCallback.
+	/// </summary>
+	public delegate void FBInterstitialAdBridgeCallback();
+}

@@ -1,0 +1,7 @@
+namespace AudienceNetwork
+{
+	/// <summary>
+	/// Parameterless callback, the public counterpart of FBNativeAdBridgeExternalCallback.
+	/// </summary>
+	public delegate void FBNativeAdBridgeCallback();
+}

@@ -1,0 +1,7 @@
+namespace AudienceNetwork
+{
+	/// <summary>
+	/// Public error callback that carries only the error text.
+	/// </summary>
+	public delegate void FBNativeAdBridgeErrorCallback(string error);
+}

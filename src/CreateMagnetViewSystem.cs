@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using Entitas;
+using UnityEngine;
+
+/// <summary>
+/// Gives each new magnet pickup a pooled magnetProp object from pool "p", linked to the entity.
+/// </summary>
+public class CreateMagnetViewSystem : ReactiveSystem<GameEntity>
+{
+
+	GameObject magnet = Resources.Load<GameObject>("magnetProp");
+	public CreateMagnetViewSystem(Contexts ctx) : base(ctx.game)
+	{
+	}
+
+	protected override void Execute(List<GameEntity> entities)
+	{
+		foreach (var item in entities)
+		{
+			var go = PathologicalGames.PoolManager.Pools["p"].Spawn(magnet, item.position.position, Quaternion.identity);
+			go.gameObject.LinkEntity(item);
+			item.ReplaceGameObject(go.gameObject);
+        }
+	}
+
+	protected override bool Filter(GameEntity entity)
+	{
+		// Checking hasGameObject keeps a re-collected entity from getting a second object.
+		return entity.hasPosition && !entity.hasGameObject;
+	}
+
+	protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context)
+	{
+		return context.CreateCollector(GameMatcher.AllOf(GameMatcher.PropMagnet, GameMatcher.Position));
+	}
+}

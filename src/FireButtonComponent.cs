@@ -1,0 +1,9 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+using UnityEngine;
+using UnityEngine.UI;
+[Input, Unique]
+public class FireButtonComponent : IComponent
+{
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty class with no fields or methods.
+/// </summary>
+public class PriceConfig
+{
+
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// none is 0, so an unassigned field of this type reads as none.
+/// </summary>
+public enum ReciveStatuType
+{
+    none,
+    DontFinish,
+    Finished,
+    Recieved
+}

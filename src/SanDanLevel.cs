@@ -1,0 +1,9 @@
+/// <summary>
+/// level1 is 0 and is the default value of this type.
+/// </summary>
+public enum SanDanLevel
+{
+    level1,
+    level2,
+    
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// This class has no members.
+/// </summary>
+public class UIEnum
+{
+
+
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// Up is 0 and is the default value of this type.
+/// </summary>
+public enum bl_Guidance
+{
+
+	Up,
+	Down,
+	Left,
+	Right,
+	LeftUp,
+	RightUp,
+	LeftDown,
+	RightDown
+
+}
