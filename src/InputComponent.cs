@@ -2,7 +2,7 @@ using Entitas;
 using Entitas.CodeGeneration.Attributes;
 
 
-public class PorpInputComponent
+[Input] public class PorpInputComponent : IComponent
 {
 }
 

@@ -1,0 +1,12 @@
+using Entitas;
+
+[Game]
+public class CharacterComponent : IComponent
+{
+}
+
+[Game]
+public class CharacterMoveComponent : IComponent
+{
+    public GameEntity value;
+}

@@ -1,0 +1,54 @@
+// Stands in for Entitas' Collector: working replacement written from the callers. Collects the
+// entities a group reports as added (also on a component replace) until the reactive system clears it.
+using System.Collections.Generic;
+
+namespace Entitas {
+
+    public interface ICollector<TEntity> where TEntity : class, IEntity {
+        HashSet<TEntity> collectedEntities { get; }
+        void Activate();
+        void Deactivate();
+        void ClearCollectedEntities();
+    }
+
+    public class Collector<TEntity> : ICollector<TEntity> where TEntity : class, IEntity {
+
+        readonly IGroup<TEntity> _group;
+        readonly HashSet<TEntity> _collectedEntities = new HashSet<TEntity>();
+        bool _active;
+
+        public Collector(IGroup<TEntity> group) {
+            _group = group;
+            Activate();
+        }
+
+        public HashSet<TEntity> collectedEntities { get { return _collectedEntities; } }
+
+        public void Activate() {
+            if (!_active) {
+                _group.OnEntityAdded += AddEntity;
+                _active = true;
+            }
+        }
+
+        public void Deactivate() {
+            _group.OnEntityAdded -= AddEntity;
+            _active = false;
+            ClearCollectedEntities();
+        }
+
+        public void ClearCollectedEntities() {
+            _collectedEntities.Clear();
+        }
+
+        void AddEntity(IGroup<TEntity> group, TEntity entity, int index, IComponent component) {
+            _collectedEntities.Add(entity);
+        }
+    }
+
+    public static class CollectorContextExtension {
+        public static ICollector<TEntity> CreateCollector<TEntity>(this IContext<TEntity> context, IMatcher<TEntity> matcher) where TEntity : class, IEntity {
+            return new Collector<TEntity>(context.GetGroup(matcher));
+        }
+    }
+}
