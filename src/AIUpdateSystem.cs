@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Entitas;
-using ExitGames.Client.Photon;
-using UI.Map;
 using UnityEngine;
 
 /// <summary>
@@ -371,7 +369,7 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                     }
                     if (ai.skillType.skill == SkillTypeEnum.Shield && ai.aIConfigure.useSkill)
                     {
-                        shellColls = Physics.OverlapSphere(ai.position.position, ai.aIConfigure.area, LayerCtrl.instance.ShellLayer);
+                        shellColls = Physics.OverlapSphere(ai.position.position, ai.aIConfigure.area, 1 << LayerCtrl.instance.ShellLayer);
                         foreach (var item in shellColls)
                         {
                             if (item.gameObject.GetEntity().iD.ID != ai.iD.ID)
@@ -846,7 +844,7 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                             RaycastHit a;
                             // Charge fires only if the first tank or scene collider on the ray is
                             // the chased tank itself.
-                            if (Physics.Raycast(ai.position.position, item.position.position - ai.position.position, out a, Vector3.Distance(ai.position.position, item.position.position), LayerCtrl.instance.TankLayer | LayerCtrl.instance.SceneLayer))
+                            if (Physics.Raycast(ai.position.position, item.position.position - ai.position.position, out a, Vector3.Distance(ai.position.position, item.position.position), LayerCtrl.instance.TankMask | LayerCtrl.instance.SceneMask))
                             {
                                 if (a.collider.gameObject.HasEntity())
                                 {

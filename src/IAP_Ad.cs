@@ -1,7 +1,7 @@
 using UnityEngine;
 using UniRx;
 using System.Collections.Generic;
-using QUAREREN;
+using QUARONEX;
 
 public class IAP_Ad {
 
