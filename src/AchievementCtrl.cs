@@ -117,7 +117,7 @@ public class AchievementCtrl : MonoBehaviour
         string temp = string.Empty;
         var a = MyInfoData.getTextConfigure(contentID);
 
-        if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.SimpChinese)
+        if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.CNSimple)
         {
             temp = a.CNSimple;
         }
