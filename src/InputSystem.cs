@@ -49,6 +49,10 @@ public class InputSystem : IInitializeSystem, IExecuteSystem
     public void Execute()
     {
         updateFireKeyAfterFireTime();
+        updateKey(_inputWEntity, KeyCode.W);
+        updateKey(_inputSEntity, KeyCode.S);
+        updateKey(_inputAEntity, KeyCode.A);
+        updateKey(_inputDEntity, KeyCode.D);
 
     }
 

@@ -47,6 +47,10 @@ public class LogicSystem : Feature
         /**基础攻击键盘点击入口**/
         Add(new JoystickInputSystem(ctx));
         Add(new JoystickMoveSystem(ctx));
+        Add(new MoveWSystem(ctx));
+        Add(new MoveSSystem(ctx));
+        Add(new MoveASystem(ctx));
+        Add(new MoveDSystem(ctx));
         
         Add(new FireSystem(ctx));//敌人普通射击
         /**	炮弹射击显示**/
@@ -133,6 +137,8 @@ public class LogicSystem : Feature
         Add(new PropSkillSystem(ctx));
         Add(new MineSkillSystem(ctx));
         Add(new NoHealthSystem(ctx));
+        Add(new RenderPositionSystem(ctx));
+        Add(new RenderRotationSystem(ctx));
 
         /*=======清除过滤======*/
         Add(new CleanGameObjectSystem(ctx));

@@ -77,6 +77,7 @@ public class NoHealthSystem : ReactiveSystem<GameEntity>
         tank.ReplaceSkillPutDown(SkillPutDownType.None);
         tank.ReplaceFirePutDown(FirePutDownEnum.none);
         tank.ReplaceTankCanFire(true);
+        tank.ReplaceNoHealth(false);
 
         Vector3 position = RangomPosition.getRandomPosition(80, 80, 2.5f, 5f);
         // Object, AI target and position component are moved together so they agree.

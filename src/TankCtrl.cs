@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The view of a tank, on each tank prefab. setId gives the tank entity with that ID this view as
-/// its GameObject. For the player's tank it also counts the game and the tank played with, and on
-/// its death keeps the seconds played and the best kill count.
+/// its GameObject. For the player's tank it also counts the tank played with, and on its death keeps
+/// the seconds played.
 /// </summary>
 public class TankCtrl : MonoBehaviour
 {
@@ -34,11 +34,9 @@ public class TankCtrl : MonoBehaviour
         if (id == MyInfoData.ID)
         {
             startTime = Time.time;
-            MyAchievementData.AddMyGameCount(1);
             MyAchievementData.AddMyUsedSkin(GlobalPersistanceData.MyCurrentTankID.Value);
             if (AchievementGameCtrl.instance != null)
             {
-                AchievementGameCtrl.instance.ShowTip("游戏局数");
                 AchievementGameCtrl.instance.ShowTip("使用不同的皮肤游戏");
             }
             Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.NoHealth)).OnEntityUpdated += died;
@@ -50,11 +48,6 @@ public class TankCtrl : MonoBehaviour
         if (entity.iD.ID == id && entity.noHealth.noHealth)
         {
             LastRoundDiedGameTime = (int)(Time.time - startTime);
-            MyAchievementData.SetMyKillBestValue(entity.score.score);
-            if (AchievementGameCtrl.instance != null)
-            {
-                AchievementGameCtrl.instance.ShowTip("单局杀人数");
-            }
         }
     }
 
