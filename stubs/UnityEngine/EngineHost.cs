@@ -103,7 +103,7 @@ namespace UnityEngine
         public static void SetMousePosition(Vector3 p) { mousePosition = p; }
 
         // Components of type T on live objects that are active in the hierarchy.
-        internal static T[] ActiveComponents<T>()
+        public static T[] ActiveComponents<T>()
         {
             List<T> r = new List<T>();
             foreach (GameObject go in objects)
