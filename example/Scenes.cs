@@ -1,7 +1,6 @@
 // The game's scenes built in code, one method per build index (what Unity's scene files would hold):
 // 0 = main menu, 1/2/3 = the Endless, MidLevel and HighLevel arenas. Set EngineHost.SceneBuilder = Scenes.Build.
-// Fields left null here get the host's placeholders; "Prefabs" is an inactive holder for the objects the
-// scene's fields use as prefabs.
+// Fields left null here get the host's placeholders; fields that hold prefabs get them from src/Resources.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +20,6 @@ public static class Scenes
 
     static void MainMenu()
     {
-        Transform prefabs = Prefabs();
         Add<FPSCtrl>("FPSCtrl");
         MainMenuUICtrl menu = Ui<MainMenuUICtrl>("MainMenuUICtrl");
         Transform m = menu.transform;
@@ -79,7 +77,7 @@ public static class Scenes
         AchievementCtrl achievements = Panel<AchievementCtrl>("AchievementCtrl");
         achievements.openBtn = Btn("openBtn", m);
         achievements.Content = Ui<RectTransform>("Content", achievements.transform);
-        achievements.Prefab = Ui<Image>("Prefab", prefabs).gameObject.AddComponent<CanvasGroup>().GetComponent<RectTransform>();
+        achievements.Prefab = Resources.Load<GameObject>("AchievementAward").GetComponent<RectTransform>();
         achievements.TankIcon = Enumerable.Range(0, 28).Select(i => Resources.Load<Sprite>(((i / 7 + 1) * 1000 + i % 7 + 1).ToString())).ToList();
         // AchievementCtrl.ButtonOnclick reaches the rows by these indices.
         achievements.AchievementItems = new List<AchievementItemCtrl>();
@@ -96,8 +94,8 @@ public static class Scenes
         Add<LogicAccDayCtrl>("LogicAccDayCtrl");
 
         MusicCtrl music = Add<MusicCtrl>("MusicCtrl");
-        music.masterAudio = Add<MasterAudio>("MasterAudio", prefabs).gameObject;
-        music.playListCtrl = Add<PlaylistController>("PlaylistController", prefabs).gameObject;
+        music.masterAudio = Resources.Load<GameObject>("MasterAudio");
+        music.playListCtrl = Resources.Load<GameObject>("PlaylistController");
         Add<AdMgr>("AdMgr");
         Add<Purchaser>("Purchaser");
         Add<RemoteConfig>("RemoteConfig");
@@ -115,7 +113,6 @@ public static class Scenes
 
     static void Arena(GlobalPersistanceData.GameMode mode)
     {
-        Transform prefabs = Prefabs();
         Add<FPSCtrl>("FPSCtrl");
         Add<SceneCtrl>("SceneCtrl");
         Add<SpawnPool>("PoolManager").poolName = "p";
@@ -137,8 +134,8 @@ public static class Scenes
         Transform h = hud.transform;
         Ui<ETCJoystick>("Move", h);
         TankUICtrl tankUI = Ui<TankUICtrl>("TankUICtrl", h);
-        tankUI.TankUIPrefab = Ui<HealthCtrl>("TankUI", prefabs).gameObject;
-        tankUI.TankNamePrefab = Ui<TankNameCtrl>("TankName", prefabs).gameObject;
+        tankUI.TankUIPrefab = Resources.Load<GameObject>("TankUI");
+        tankUI.TankNamePrefab = Resources.Load<GameObject>("TankName");
         BagCountUICtrl bag = Ui<BagCountUICtrl>("BagPanel", h);
         tankUI.BagPanel = (RectTransform)bag.transform;
         bag.item = Images("Shell", 10, bag.transform).Select(i => i.gameObject).ToArray();
@@ -183,13 +180,6 @@ public static class Scenes
         init.initGames = new GameObject[0];
         init.num = 1;
         init.gameModle = mode;
-    }
-
-    static Transform Prefabs()
-    {
-        GameObject holder = Go("Prefabs");
-        holder.SetActive(false);
-        return holder.transform;
     }
 
     static GameObject Go(string name, Transform parent = null)
