@@ -274,6 +274,8 @@ public static class MyInfoData
         LogicData ld = getLevelData(level);
         TankSkinConfigure tsc = getTankSkinConfigure(tank.tankSkinID.tankSkinID);
         tank.AddLevel(1);
+        // Replaced once more, as revive does, so UpSkillCtrl sees a life start at level 1 and offers its skills.
+        tank.ReplaceLevel(1);
         tank.AddExp(int.Parse(ld.Exp));
         tank.AddHealth(float.Parse(ld.Health) * float.Parse(tsc.Health));
         tank.AddAttack(float.Parse(ld.Attack) * float.Parse(tsc.Attack));

@@ -1,0 +1,154 @@
+using System.Collections.Generic;
+using Entitas;
+using Pathfinding;
+using UnityEngine;
+using Xunit;
+
+public class EcsRulesTests
+{
+    static GameEntity[] All(params IMatcher<GameEntity>[] m)
+    {
+        return Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(m)).GetEntities();
+    }
+
+    static void Place(GameEntity t, Vector3 p)
+    {
+        GameObject mover = t.characterMove.value.gameObject.gameObject;
+        mover.transform.position = p;
+        if (t.isAI)
+        {
+            t.aITarget.targetT.position = p;
+            mover.GetComponent<AIPath>().speed = 0;
+            t.ReplaceExtraSpeed(0, 0, 1);
+        }
+        t.ReplacePosition(p);
+    }
+
+    static void Fire()
+    {
+        EngineHost.SetKey(KeyCode.Space, true);
+        EngineHost.Frame();
+        EngineHost.SetKey(KeyCode.Space, false);
+        EngineHost.Frame();
+    }
+
+    // A hit as UpdateHealthSystem queues it: minus hp from the tank `by`.
+    static void Hurt(GameEntity t, float hp, GameEntity by)
+    {
+        t.ReplaceHurtByWho(by.name.name, by.iD.ID);
+        t.ReplaceUpdateHealth(new List<UpdateHealthObject> { new UpdateHealthObject { health = -hp, updateType = UpdateHealthType.attackByOther, attackID = by.iD.ID } });
+    }
+
+    [Fact]
+    public void AnEmptyBagBlocksFireAndReloadsFullAfterItsTime()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID);
+        player.ReplaceCurrentBagCount(0);
+        EngineHost.Frame();
+        Assert.False(player.tankCanFire.canFire);
+
+        Fire();
+        Assert.DoesNotContain(All(GameMatcher.Shell), s => s.iD.ID == player.iD.ID);
+        EngineHost.Frames((int)(float.Parse(MyInfoData.getReLoadConfigure(1).time) * FPSCtrl.FPS));
+        Assert.True(player.tankCanFire.canFire);
+        Assert.Equal(player.bagCount.bagCount, player.currentBagCount.value);
+        Assert.Contains("Shell" + player.bagCount.bagCount + ": hasShell", EngineHost.Show());
+        Fire();
+        Assert.Contains(All(GameMatcher.Shell), s => s.iD.ID == player.iD.ID);
+    }
+
+    [Fact]
+    public void EveryReplaceOfExtraSpeedResetsMoveSpeed()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID);
+        player.ReplaceExtraSpeed(2, 8, 1.5f);
+        EngineHost.Frame();
+        Assert.Equal(15, player.moveSpeed.speed);
+        player.ReplaceExtraSpeed(2, 8, 1);
+        EngineHost.Frame();
+        Assert.Equal(10, player.moveSpeed.speed);
+    }
+
+    [Fact]
+    public void AnInvincibleTankTakesNoDamageUntilItsTimeRunsOut()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID), ai = Game.Tank(100);
+        Place(player, new Vector3(-40, 0, -40));
+        Place(ai, new Vector3(-40, 0, -32));
+        EngineHost.Frames(10);
+        float health = ai.currentHealth.currentHealth;
+        Assert.True(ai.isInvincible);
+        Fire();
+        EngineHost.Frames(20);
+        Assert.Equal(health, ai.currentHealth.currentHealth);
+
+        ai.ReplaceInvincibleTime(1);
+        EngineHost.Frames(40);
+        Assert.False(ai.isInvincible);
+        Fire();
+        EngineHost.Frames(20);
+        Assert.True(ai.currentHealth.currentHealth < health);
+    }
+
+    [Fact]
+    public void AShellBurstsOnTheFirstTankInItsWayNotOnTheLockedOne()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID), target = Game.Tank(100), hidden = Game.Tank(101);
+        Place(player, new Vector3(-40, 0, -40));
+        Place(target, new Vector3(-40, 0, -25));
+        Place(hidden, new Vector3(-40, 0, -33));
+        target.isInvincible = hidden.isInvincible = false;
+        hidden.ReplaceRender(false);
+        EngineHost.Frames(10);
+        Assert.Same(target, player.lockTarget.now);
+        float health = target.currentHealth.currentHealth;
+        Fire();
+        EngineHost.Frames(30);
+        Assert.True(hidden.currentHealth.currentHealth < health);
+        Assert.Equal(health, target.currentHealth.currentHealth);
+    }
+
+    [Fact]
+    public void AKillPastTheExpThresholdLevelsUpKeepsTheOverflowAndRaisesStats()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID), ai = Game.Tank(100);
+        float health = player.health.Health, attack = player.attack.attack;
+        int exp = player.exp.Exp, gain = int.Parse(MyInfoData.getDeathExpConfigure(1).Exp);
+        player.ReplaceCurrentExp(exp - 5);
+        Hurt(ai, 1000, player);
+        EngineHost.Frames(3);
+        Assert.Equal(2, player.level.Level);
+        Assert.Equal(gain - 5, player.currentExp.value);
+        Assert.Equal(1, player.score.score);
+        Assert.True(player.exp.Exp > exp);
+        Assert.True(player.health.Health > health);
+        Assert.Equal(player.health.Health, player.currentHealth.currentHealth);
+        Assert.True(player.attack.attack > attack);
+    }
+
+    [Fact]
+    public void ADeadAiRespawnsElsewhereHarderWithThreeQuartersOfItsExp()
+    {
+        Game.Match();
+        GameEntity ai = Game.Tank(100), killer = Game.Tank(101);
+        ai.ReplaceLevel(3);
+        ai.ReplaceCurrentExp(50);
+        EngineHost.Frame();
+        Vector3 at = ai.position.position;
+        Hurt(ai, 1000, killer);
+        EngineHost.Frames(2);
+        Assert.False(ai.noHealth.noHealth);
+        Assert.Equal("AI_2", ai.aIConfigure.level);
+        Assert.Equal(2, ai.level.Level);
+        Assert.Equal(107, ai.currentExp.value);
+        Assert.Equal(int.Parse(MyInfoData.getLevelData(0).Health), ai.currentHealth.currentHealth);
+        Assert.True(ai.isInvincible);
+        Assert.NotEqual(at, ai.position.position);
+        Assert.Equal(1, killer.score.score);
+    }
+}

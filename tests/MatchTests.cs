@@ -1,0 +1,263 @@
+using System.Linq;
+using Entitas;
+using HedgehogTeam.EasyTouch;
+using Pathfinding;
+using UnityEngine;
+using Xunit;
+
+public class MatchTests
+{
+    static GameEntity[] All(params IMatcher<GameEntity>[] m)
+    {
+        return Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(m)).GetEntities();
+    }
+
+    // Moves a tank and its mover to p, as NoHealthSystem does; an AI is held there unless free.
+    static void Place(GameEntity t, Vector3 p, bool free = false)
+    {
+        GameObject mover = t.characterMove.value.gameObject.gameObject;
+        mover.transform.position = p;
+        if (t.isAI)
+        {
+            t.aITarget.targetT.position = p;
+        }
+        if (t.isAI && !free)
+        {
+            mover.GetComponent<AIPath>().speed = 0;
+            t.ReplaceExtraSpeed(0, 0, 1);
+        }
+        t.ReplacePosition(p);
+    }
+
+    static void TapOn(GameEntity t)
+    {
+        Vector3 s = Camera.main.WorldToScreenPoint(t.position.position + Vector3.up);
+        EngineHost.SetMousePosition(s);
+        EasyTouch.SimulateTap(new Vector2(s.x, s.y));
+    }
+
+    static int Shots()
+    {
+        return MyAchievementData.Instance.MyShootShellCount.Value;
+    }
+
+    [Fact]
+    public void J15_EndlessArenaSpawnsThePlayerTheAiTanksAndTheirHud()
+    {
+        Game.Match();
+
+        GameEntity player = Game.Tank(MyInfoData.ID);
+        Assert.Equal(new Vector3(0, 0, 20), player.position.position);
+        Assert.Equal("tank1", player.prefab.prefabName);
+        Assert.Equal("1005", player.tankSkinID.tankSkinID);
+        Assert.Same(player, player.gameObject.gameObject.GetEntity());
+        Assert.True(player.characterMove.value.hasGameObject);
+        GameEntity[] ais = All(GameMatcher.Tank, GameMatcher.AI);
+        Assert.Equal(new[] { 100, 101, 102, 200, 201, 202, 300, 301 }, ais.Select(a => a.iD.ID).OrderBy(i => i));
+        Assert.All(ais, a => Assert.True(a.hasGameObject && a.hasName && a.characterMove.value.hasGameObject));
+        Assert.Equal(9, EngineHost.ActiveComponents<HealthCtrl>().Length);
+        Assert.Equal(9, EngineHost.ActiveComponents<TankNameCtrl>().Length);
+        Assert.Single(All(GameMatcher.Map, GameMatcher.GameObject));
+        GameEntity camera = All(GameMatcher.Camera)[0];
+        Assert.Equal(player.position.position, camera.position.position);
+        Assert.Equal(float.Parse(MyInfoData.getCameraConfigure().minValue), camera.cameraDistance.value);
+    }
+
+    [Fact]
+    public void J16_JoystickAndKeysMoveThePlayersTankAndTheCameraFollows()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID);
+
+        ETCInput.SetJoystick("Move", new Vector2(1, 0));
+        EngineHost.Frames(30);
+        ETCInput.SetJoystick("Move", Vector2.zero);
+        EngineHost.Frames(2);
+        Vector3 a = player.position.position;
+        Assert.True(a.x > 3, a.ToString());
+        Assert.Equal(0, player.currentSpeed.currentSpeed);
+        Assert.Equal(a, player.gameObject.gameObject.transform.position);
+        Assert.Equal(a, All(GameMatcher.Camera)[0].position.position);
+
+        EngineHost.SetKey(KeyCode.W, true);
+        EngineHost.Frames(30);
+        Assert.Equal(player.moveSpeed.speed, player.currentSpeed.currentSpeed);
+        EngineHost.SetKey(KeyCode.W, false);
+        EngineHost.Frames(2);
+        Assert.True(player.position.position.z > a.z + 3, player.position.position.ToString());
+        Assert.Equal(0, player.currentSpeed.currentSpeed);
+    }
+
+    [Fact]
+    public void J17_NearestTankIsLockedAndATapLocksAnotherInRangeAndShootsIt()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID), near = Game.Tank(100), other = Game.Tank(102), far = Game.Tank(101);
+        Place(player, new Vector3(-40, 0, -40));
+        Place(near, new Vector3(-40, 0, -30));
+        Place(other, new Vector3(-30, 0, -35));
+        Place(far, new Vector3(-14, 0, -40));
+        EngineHost.Frames(40);
+        Assert.True(player.isTankLock);
+        Assert.Same(near, player.lockTarget.now);
+        Assert.True(near.gameObject.gameObject.GetComponent<TankCtrl>().LockRender.activeSelf);
+
+        TapOn(far);
+        EngineHost.Frames(2);
+        Assert.False(player.isTankManualLock);
+        Assert.Same(near, player.lockTarget.now);
+
+        int shots = Shots();
+        TapOn(other);
+        EngineHost.Frames(3);
+        Assert.True(player.isTankManualLock);
+        Assert.Same(other, player.lockTarget.now);
+        EngineHost.Frames(60);
+        Assert.Equal(shots + 1, Shots());
+        Assert.False(player.lockFire.fire);
+    }
+
+    [Fact]
+    public void J18_SpaceFiresAShellFromTheBagThatHurtsTheTankItHits()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID), ai = Game.Tank(100);
+        Place(player, new Vector3(-40, 0, -40));
+        Place(ai, new Vector3(-40, 0, -32));
+        ai.isInvincible = false;
+        EngineHost.Frames(10);
+        int bag = player.currentBagCount.value, shots = Shots();
+        float health = ai.currentHealth.currentHealth;
+
+        EngineHost.SetKey(KeyCode.Space, true);
+        EngineHost.Frame();
+        EngineHost.SetKey(KeyCode.Space, false);
+        EngineHost.Frame();
+        Assert.Single(All(GameMatcher.Shell, GameMatcher.GameObject), s => s.iD.ID == player.iD.ID);
+        Assert.Equal(bag - 1, player.currentBagCount.value);
+        Assert.Equal(shots + 1, Shots());
+        Assert.Contains("Shell" + bag + ": noShell", EngineHost.Show());
+
+        EngineHost.Frames(20);
+        Assert.DoesNotContain(All(GameMatcher.Shell), s => s.iD.ID == player.iD.ID);
+        Assert.True(ai.currentHealth.currentHealth < health);
+        Assert.Equal(player.iD.ID, ai.hurtByWho.id);
+    }
+
+    [Fact]
+    public void J19_ATanksSpeedUpSkillRaisesItsSpeedForTheSkillsTime()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID);
+        TankUIEvent.evtCelectSkill.Invoke("speedUp", 1);
+        EngineHost.Frames(2);
+        Assert.Equal(SkillTypeEnum.SpeedUp, player.skillType.skill);
+        float speed = player.moveSpeed.speed;
+
+        player.ReplaceSkillPutDown(SkillPutDownType.Up);
+        EngineHost.Frames(2);
+        SpeedUpConfigure config = MyInfoData.getSpeedUpConfigure(GlobalPersistanceData.GetSkillLevel(SkillTypeEnum.SpeedUp));
+        Assert.Equal(speed * (1 + float.Parse(config.addSpeed)), player.moveSpeed.speed, 3);
+        Assert.True(player.isSpeedUpEffect);
+        Assert.Equal(SkillPutDownType.None, player.skillPutDown.skillPutDowntype);
+
+        EngineHost.Frames((int)(float.Parse(config.time) * FPSCtrl.FPS) + 2);
+        Assert.Equal(speed, player.moveSpeed.speed, 3);
+        Assert.False(player.isSpeedUpEffect);
+    }
+
+    [Fact]
+    public void J20_PickupsSpawnAndATankEatsThem()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID);
+        Assert.NotEmpty(All(GameMatcher.PropBlood, GameMatcher.GameObject));
+        Assert.NotEmpty(All(GameMatcher.PropMExp, GameMatcher.GameObject));
+
+        GameEntity exp = All(GameMatcher.PropExp, GameMatcher.GameObject)[0];
+        float value = exp.propValue.value;
+        Place(player, exp.position.position);
+        EngineHost.Frames(3);
+        Assert.Equal((int)value, player.currentExp.value);
+        Assert.False(exp.hasPropValue);
+
+        player.ReplaceCurrentHealth(50);
+        GameEntity blood = All(GameMatcher.PropBlood, GameMatcher.GameObject)[0];
+        Place(player, blood.position.position);
+        EngineHost.Frames(3);
+        Assert.True(player.currentHealth.currentHealth > 50);
+
+        GameEntity magnet = All(GameMatcher.PropMagnet, GameMatcher.GameObject)[0];
+        Place(player, magnet.position.position);
+        EngineHost.Frames(3);
+        Assert.Contains(All(GameMatcher.MagnetGo, GameMatcher.GameObject), m => m.iD.ID == player.iD.ID);
+    }
+
+    [Fact]
+    public void J21_PropItemsSpawnAndTheTankThatTouchesOneHoldsIt()
+    {
+        Game.Match();
+        PropModleBaseCtrl[] items = EngineHost.ActiveComponents<PropModleBaseCtrl>();
+        Assert.Equal(new[] { PropsModleType.Health, PropsModleType.Grass, PropsModleType.Mine, PropsModleType.Brambles, PropsModleType.MoreAttack }.OrderBy(t => t),
+            items.Select(i => i.propsModleType).Distinct().OrderBy(t => t));
+
+        GameEntity player = Game.Tank(MyInfoData.ID);
+        Place(player, items.First(i => i.propsModleType == PropsModleType.Mine).transform.position);
+        EngineHost.Frames(5);
+        Assert.Equal(PropsModleType.Mine, player.haveWhichPropType.propsType);
+    }
+
+    static float[] Stats(GameEntity t)
+    {
+        return new[] { t.health.Health, t.attack.attack, t.moveSpeed.speed, t.attackSpeed.attackSpeed, t.shootRange.shootRange, t.shellSpeed.shellSpeed,
+            t.bagCount.bagCount, t.crit.crit, t.attenuationCoefficient.attenuationCoefficient, t.attackRange.attackRange };
+    }
+
+    static void Choose()
+    {
+        SkillToggleItem[] offered = EngineHost.ActiveComponents<SkillToggleItem>();
+        Assert.NotEmpty(offered);
+        Assert.True(EngineHost.Tap(offered[0].name));
+        EngineHost.Frames(30);
+        Assert.Empty(EngineHost.ActiveComponents<SkillToggleItem>());
+    }
+
+    [Fact]
+    public void J22_EachLevelOffersSkillsAndTheChoiceIsApplied()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID);
+        float[] stats = Stats(player);
+        Choose();
+        Assert.NotEqual(stats, Stats(player));
+
+        player.ReplaceCurrentExp(player.exp.Exp - 1);
+        Place(player, All(GameMatcher.PropExp, GameMatcher.GameObject)[0].position.position);
+        EngineHost.Frames(30);
+        Assert.Equal(2, player.level.Level);
+        stats = Stats(player);
+        Choose();
+        Assert.NotEqual(stats, Stats(player));
+    }
+
+    [Fact]
+    public void J23_AiTanksHuntPickupsAndLockOnAndShootThePlayer()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID), hunter = Game.Tank(301), seeker = Game.Tank(200);
+        GameEntity exp = All(GameMatcher.PropExp, GameMatcher.GameObject)[0];
+        Place(player, new Vector3(-40, 0, 40));
+        Place(hunter, new Vector3(-40, 0, 30));
+        Place(seeker, new Vector3(45, 0, -45), true);
+        exp.ReplacePosition(new Vector3(45, 0, -40));
+        int value = (int)exp.propValue.value;
+        player.isInvincible = false;
+        float health = player.currentHealth.currentHealth;
+        EngineHost.Frames(120);
+        Assert.False(exp.hasPropValue);
+        Assert.True(seeker.currentExp.value >= value);
+        Assert.Same(player, hunter.lockTarget.now);
+        Assert.True(player.currentHealth.currentHealth < health);
+        Assert.Equal(hunter.iD.ID, player.hurtByWho.id);
+    }
+}
