@@ -7,30 +7,13 @@ using Xunit;
 
 public class DeathTests
 {
-    static void Hurt(GameEntity t, float hp, GameEntity by)
-    {
-        t.ReplaceHurtByWho(by.name.name, by.iD.ID);
-        t.ReplaceUpdateHealth(new List<UpdateHealthObject> { new UpdateHealthObject { health = -hp, updateType = UpdateHealthType.attackByOther, attackID = by.iD.ID } });
-    }
-
     // The player is killed by AI 100 and the death screen has come up. Rated players get no rate prompt.
     static PlayerDiedUICtrl Die(bool rated = true)
     {
         GlobalPersistanceData.IsRate = rated;
-        Hurt(Game.Tank(MyInfoData.ID), 1000, Game.Tank(100));
+        Game.Hurt(Game.Tank(MyInfoData.ID), 1000, Game.Tank(100));
         EngineHost.Frames(60);
         return PlayerDiedUICtrl.Instance;
-    }
-
-    static void Place(GameEntity t, Vector3 p)
-    {
-        t.characterMove.value.gameObject.gameObject.transform.position = p;
-        if (t.isAI)
-        {
-            t.aITarget.targetT.position = p;
-            t.characterMove.value.gameObject.gameObject.GetComponent<AIPath>().speed = 0;
-        }
-        t.ReplacePosition(p);
     }
 
     static int Reward(int kills, int level)
@@ -44,8 +27,8 @@ public class DeathTests
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID), ai = Game.Tank(100);
         Vector3 at = new Vector3(-40, 0, -32);
-        Place(player, new Vector3(-40, 0, -40));
-        Place(ai, at);
+        Game.Place(player, new Vector3(-40, 0, -40));
+        Game.Place(ai, at);
         ai.isInvincible = false;
         ai.ReplaceCurrentHealth(1);
         EngineHost.Frames(10);

@@ -6,39 +6,6 @@ using Xunit;
 
 public class EcsRulesTests
 {
-    static GameEntity[] All(params IMatcher<GameEntity>[] m)
-    {
-        return Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(m)).GetEntities();
-    }
-
-    static void Place(GameEntity t, Vector3 p)
-    {
-        GameObject mover = t.characterMove.value.gameObject.gameObject;
-        mover.transform.position = p;
-        if (t.isAI)
-        {
-            t.aITarget.targetT.position = p;
-            mover.GetComponent<AIPath>().speed = 0;
-            t.ReplaceExtraSpeed(0, 0, 1);
-        }
-        t.ReplacePosition(p);
-    }
-
-    static void Fire()
-    {
-        EngineHost.SetKey(KeyCode.Space, true);
-        EngineHost.Frame();
-        EngineHost.SetKey(KeyCode.Space, false);
-        EngineHost.Frame();
-    }
-
-    // A hit as UpdateHealthSystem queues it: minus hp from the tank `by`.
-    static void Hurt(GameEntity t, float hp, GameEntity by)
-    {
-        t.ReplaceHurtByWho(by.name.name, by.iD.ID);
-        t.ReplaceUpdateHealth(new List<UpdateHealthObject> { new UpdateHealthObject { health = -hp, updateType = UpdateHealthType.attackByOther, attackID = by.iD.ID } });
-    }
-
     [Fact]
     public void AnEmptyBagBlocksFireAndReloadsFullAfterItsTime()
     {
@@ -48,14 +15,14 @@ public class EcsRulesTests
         EngineHost.Frame();
         Assert.False(player.tankCanFire.canFire);
 
-        Fire();
-        Assert.DoesNotContain(All(GameMatcher.Shell), s => s.iD.ID == player.iD.ID);
+        Game.Fire();
+        Assert.DoesNotContain(Game.All(GameMatcher.Shell), s => s.iD.ID == player.iD.ID);
         EngineHost.Frames((int)(float.Parse(MyInfoData.getReLoadConfigure(1).time) * FPSCtrl.FPS));
         Assert.True(player.tankCanFire.canFire);
         Assert.Equal(player.bagCount.bagCount, player.currentBagCount.value);
         Assert.Contains("Shell" + player.bagCount.bagCount + ": hasShell", EngineHost.Show());
-        Fire();
-        Assert.Contains(All(GameMatcher.Shell), s => s.iD.ID == player.iD.ID);
+        Game.Fire();
+        Assert.Contains(Game.All(GameMatcher.Shell), s => s.iD.ID == player.iD.ID);
     }
 
     [Fact]
@@ -76,19 +43,19 @@ public class EcsRulesTests
     {
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID), ai = Game.Tank(100);
-        Place(player, new Vector3(-40, 0, -40));
-        Place(ai, new Vector3(-40, 0, -32));
+        Game.Place(player, new Vector3(-40, 0, -40));
+        Game.Place(ai, new Vector3(-40, 0, -32));
         EngineHost.Frames(10);
         float health = ai.currentHealth.currentHealth;
         Assert.True(ai.isInvincible);
-        Fire();
+        Game.Fire();
         EngineHost.Frames(20);
         Assert.Equal(health, ai.currentHealth.currentHealth);
 
         ai.ReplaceInvincibleTime(1);
         EngineHost.Frames(40);
         Assert.False(ai.isInvincible);
-        Fire();
+        Game.Fire();
         EngineHost.Frames(20);
         Assert.True(ai.currentHealth.currentHealth < health);
     }
@@ -98,15 +65,15 @@ public class EcsRulesTests
     {
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID), target = Game.Tank(100), hidden = Game.Tank(101);
-        Place(player, new Vector3(-40, 0, -40));
-        Place(target, new Vector3(-40, 0, -25));
-        Place(hidden, new Vector3(-40, 0, -33));
+        Game.Place(player, new Vector3(-40, 0, -40));
+        Game.Place(target, new Vector3(-40, 0, -25));
+        Game.Place(hidden, new Vector3(-40, 0, -33));
         target.isInvincible = hidden.isInvincible = false;
         hidden.ReplaceRender(false);
         EngineHost.Frames(10);
         Assert.Same(target, player.lockTarget.now);
         float health = target.currentHealth.currentHealth;
-        Fire();
+        Game.Fire();
         EngineHost.Frames(30);
         Assert.True(hidden.currentHealth.currentHealth < health);
         Assert.Equal(health, target.currentHealth.currentHealth);
@@ -120,7 +87,7 @@ public class EcsRulesTests
         float health = player.health.Health, attack = player.attack.attack;
         int exp = player.exp.Exp, gain = int.Parse(MyInfoData.getDeathExpConfigure(1).Exp);
         player.ReplaceCurrentExp(exp - 5);
-        Hurt(ai, 1000, player);
+        Game.Hurt(ai, 1000, player);
         EngineHost.Frames(3);
         Assert.Equal(2, player.level.Level);
         Assert.Equal(gain - 5, player.currentExp.value);
@@ -140,7 +107,7 @@ public class EcsRulesTests
         ai.ReplaceCurrentExp(50);
         EngineHost.Frame();
         Vector3 at = ai.position.position;
-        Hurt(ai, 1000, killer);
+        Game.Hurt(ai, 1000, killer);
         EngineHost.Frames(2);
         Assert.False(ai.noHealth.noHealth);
         Assert.Equal("AI_2", ai.aIConfigure.level);

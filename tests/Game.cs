@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Entitas;
+using Pathfinding;
 using UnityEngine;
 using Xunit;
 
@@ -50,5 +53,43 @@ public static class Game
     public static GameEntity Tank(int id)
     {
         return Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.ID)).GetEntities().FirstOrDefault(t => t.iD.ID == id);
+    }
+
+    public static GameEntity[] All(params IMatcher<GameEntity>[] m)
+    {
+        return Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(m)).GetEntities();
+    }
+
+    // Moves a tank and its mover to p, as NoHealthSystem does; an AI is held there unless free.
+    public static void Place(GameEntity t, Vector3 p, bool free = false)
+    {
+        GameObject mover = t.characterMove.value.gameObject.gameObject;
+        mover.transform.position = p;
+        if (t.isAI)
+        {
+            t.aITarget.targetT.position = p;
+        }
+        if (t.isAI && !free)
+        {
+            mover.GetComponent<AIPath>().speed = 0;
+            t.ReplaceExtraSpeed(0, 0, 1);
+        }
+        t.ReplacePosition(p);
+    }
+
+    // One press of Space.
+    public static void Fire()
+    {
+        EngineHost.SetKey(KeyCode.Space, true);
+        EngineHost.Frame();
+        EngineHost.SetKey(KeyCode.Space, false);
+        EngineHost.Frame();
+    }
+
+    // A hit as UpdateHealthSystem queues it: minus hp from the tank `by`.
+    public static void Hurt(GameEntity t, float hp, GameEntity by)
+    {
+        t.ReplaceHurtByWho(by.name.name, by.iD.ID);
+        t.ReplaceUpdateHealth(new List<UpdateHealthObject> { new UpdateHealthObject { health = -hp, updateType = UpdateHealthType.attackByOther, attackID = by.iD.ID } });
     }
 }

@@ -7,28 +7,6 @@ using Xunit;
 
 public class MatchTests
 {
-    static GameEntity[] All(params IMatcher<GameEntity>[] m)
-    {
-        return Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(m)).GetEntities();
-    }
-
-    // Moves a tank and its mover to p, as NoHealthSystem does; an AI is held there unless free.
-    static void Place(GameEntity t, Vector3 p, bool free = false)
-    {
-        GameObject mover = t.characterMove.value.gameObject.gameObject;
-        mover.transform.position = p;
-        if (t.isAI)
-        {
-            t.aITarget.targetT.position = p;
-        }
-        if (t.isAI && !free)
-        {
-            mover.GetComponent<AIPath>().speed = 0;
-            t.ReplaceExtraSpeed(0, 0, 1);
-        }
-        t.ReplacePosition(p);
-    }
-
     static void TapOn(GameEntity t)
     {
         Vector3 s = Camera.main.WorldToScreenPoint(t.position.position + Vector3.up);
@@ -52,13 +30,13 @@ public class MatchTests
         Assert.Equal("1005", player.tankSkinID.tankSkinID);
         Assert.Same(player, player.gameObject.gameObject.GetEntity());
         Assert.True(player.characterMove.value.hasGameObject);
-        GameEntity[] ais = All(GameMatcher.Tank, GameMatcher.AI);
+        GameEntity[] ais = Game.All(GameMatcher.Tank, GameMatcher.AI);
         Assert.Equal(new[] { 100, 101, 102, 200, 201, 202, 300, 301 }, ais.Select(a => a.iD.ID).OrderBy(i => i));
         Assert.All(ais, a => Assert.True(a.hasGameObject && a.hasName && a.characterMove.value.hasGameObject));
         Assert.Equal(9, EngineHost.ActiveComponents<HealthCtrl>().Length);
         Assert.Equal(9, EngineHost.ActiveComponents<TankNameCtrl>().Length);
-        Assert.Single(All(GameMatcher.Map, GameMatcher.GameObject));
-        GameEntity camera = All(GameMatcher.Camera)[0];
+        Assert.Single(Game.All(GameMatcher.Map, GameMatcher.GameObject));
+        GameEntity camera = Game.All(GameMatcher.Camera)[0];
         Assert.Equal(player.position.position, camera.position.position);
         Assert.Equal(float.Parse(MyInfoData.getCameraConfigure().minValue), camera.cameraDistance.value);
     }
@@ -77,7 +55,7 @@ public class MatchTests
         Assert.True(a.x > 3, a.ToString());
         Assert.Equal(0, player.currentSpeed.currentSpeed);
         Assert.Equal(a, player.gameObject.gameObject.transform.position);
-        Assert.Equal(a, All(GameMatcher.Camera)[0].position.position);
+        Assert.Equal(a, Game.All(GameMatcher.Camera)[0].position.position);
 
         EngineHost.SetKey(KeyCode.W, true);
         EngineHost.Frames(30);
@@ -93,10 +71,10 @@ public class MatchTests
     {
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID), near = Game.Tank(100), other = Game.Tank(102), far = Game.Tank(101);
-        Place(player, new Vector3(-40, 0, -40));
-        Place(near, new Vector3(-40, 0, -30));
-        Place(other, new Vector3(-30, 0, -35));
-        Place(far, new Vector3(-14, 0, -40));
+        Game.Place(player, new Vector3(-40, 0, -40));
+        Game.Place(near, new Vector3(-40, 0, -30));
+        Game.Place(other, new Vector3(-30, 0, -35));
+        Game.Place(far, new Vector3(-14, 0, -40));
         EngineHost.Frames(40);
         Assert.True(player.isTankLock);
         Assert.Same(near, player.lockTarget.now);
@@ -122,8 +100,8 @@ public class MatchTests
     {
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID), ai = Game.Tank(100);
-        Place(player, new Vector3(-40, 0, -40));
-        Place(ai, new Vector3(-40, 0, -32));
+        Game.Place(player, new Vector3(-40, 0, -40));
+        Game.Place(ai, new Vector3(-40, 0, -32));
         ai.isInvincible = false;
         EngineHost.Frames(10);
         int bag = player.currentBagCount.value, shots = Shots();
@@ -133,13 +111,13 @@ public class MatchTests
         EngineHost.Frame();
         EngineHost.SetKey(KeyCode.Space, false);
         EngineHost.Frame();
-        Assert.Single(All(GameMatcher.Shell, GameMatcher.GameObject), s => s.iD.ID == player.iD.ID);
+        Assert.Single(Game.All(GameMatcher.Shell, GameMatcher.GameObject), s => s.iD.ID == player.iD.ID);
         Assert.Equal(bag - 1, player.currentBagCount.value);
         Assert.Equal(shots + 1, Shots());
         Assert.Contains("Shell" + bag + ": noShell", EngineHost.Show());
 
         EngineHost.Frames(20);
-        Assert.DoesNotContain(All(GameMatcher.Shell), s => s.iD.ID == player.iD.ID);
+        Assert.DoesNotContain(Game.All(GameMatcher.Shell), s => s.iD.ID == player.iD.ID);
         Assert.True(ai.currentHealth.currentHealth < health);
         Assert.Equal(player.iD.ID, ai.hurtByWho.id);
     }
@@ -171,26 +149,26 @@ public class MatchTests
     {
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID);
-        Assert.NotEmpty(All(GameMatcher.PropBlood, GameMatcher.GameObject));
-        Assert.NotEmpty(All(GameMatcher.PropMExp, GameMatcher.GameObject));
+        Assert.NotEmpty(Game.All(GameMatcher.PropBlood, GameMatcher.GameObject));
+        Assert.NotEmpty(Game.All(GameMatcher.PropMExp, GameMatcher.GameObject));
 
-        GameEntity exp = All(GameMatcher.PropExp, GameMatcher.GameObject)[0];
+        GameEntity exp = Game.All(GameMatcher.PropExp, GameMatcher.GameObject)[0];
         float value = exp.propValue.value;
-        Place(player, exp.position.position);
+        Game.Place(player, exp.position.position);
         EngineHost.Frames(3);
         Assert.Equal((int)value, player.currentExp.value);
         Assert.False(exp.hasPropValue);
 
         player.ReplaceCurrentHealth(50);
-        GameEntity blood = All(GameMatcher.PropBlood, GameMatcher.GameObject)[0];
-        Place(player, blood.position.position);
+        GameEntity blood = Game.All(GameMatcher.PropBlood, GameMatcher.GameObject)[0];
+        Game.Place(player, blood.position.position);
         EngineHost.Frames(3);
         Assert.True(player.currentHealth.currentHealth > 50);
 
-        GameEntity magnet = All(GameMatcher.PropMagnet, GameMatcher.GameObject)[0];
-        Place(player, magnet.position.position);
+        GameEntity magnet = Game.All(GameMatcher.PropMagnet, GameMatcher.GameObject)[0];
+        Game.Place(player, magnet.position.position);
         EngineHost.Frames(3);
-        Assert.Contains(All(GameMatcher.MagnetGo, GameMatcher.GameObject), m => m.iD.ID == player.iD.ID);
+        Assert.Contains(Game.All(GameMatcher.MagnetGo, GameMatcher.GameObject), m => m.iD.ID == player.iD.ID);
     }
 
     [Fact]
@@ -202,7 +180,7 @@ public class MatchTests
             items.Select(i => i.propsModleType).Distinct().OrderBy(t => t));
 
         GameEntity player = Game.Tank(MyInfoData.ID);
-        Place(player, items.First(i => i.propsModleType == PropsModleType.Mine).transform.position);
+        Game.Place(player, items.First(i => i.propsModleType == PropsModleType.Mine).transform.position);
         EngineHost.Frames(5);
         Assert.Equal(PropsModleType.Mine, player.haveWhichPropType.propsType);
     }
@@ -232,7 +210,7 @@ public class MatchTests
         Assert.NotEqual(stats, Stats(player));
 
         player.ReplaceCurrentExp(player.exp.Exp - 1);
-        Place(player, All(GameMatcher.PropExp, GameMatcher.GameObject)[0].position.position);
+        Game.Place(player, Game.All(GameMatcher.PropExp, GameMatcher.GameObject)[0].position.position);
         EngineHost.Frames(30);
         Assert.Equal(2, player.level.Level);
         stats = Stats(player);
@@ -245,10 +223,10 @@ public class MatchTests
     {
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID), hunter = Game.Tank(301), seeker = Game.Tank(200);
-        GameEntity exp = All(GameMatcher.PropExp, GameMatcher.GameObject)[0];
-        Place(player, new Vector3(-40, 0, 40));
-        Place(hunter, new Vector3(-40, 0, 30));
-        Place(seeker, new Vector3(45, 0, -45), true);
+        GameEntity exp = Game.All(GameMatcher.PropExp, GameMatcher.GameObject)[0];
+        Game.Place(player, new Vector3(-40, 0, 40));
+        Game.Place(hunter, new Vector3(-40, 0, 30));
+        Game.Place(seeker, new Vector3(45, 0, -45), true);
         exp.ReplacePosition(new Vector3(45, 0, -40));
         int value = (int)exp.propValue.value;
         player.isInvincible = false;
