@@ -6,7 +6,6 @@ namespace HedgehogTeam.EasyTouch
 {
     public class Gesture
     {
-        public Vector2 position;
         public GameObject pickedUIElement;
     }
 
@@ -16,10 +15,11 @@ namespace HedgehogTeam.EasyTouch
 
         public static event SimpleTapHandler On_SimpleTap;
 
-        // Host hook (the example's "touch X Y"): a tap on the screen, off any UI element, at pixel position.
+        // Host hook (the example's "touch X Y"): a tap on the screen, off any UI element, at pixel position
+        // (the caller sets Input.mousePosition there; the gesture carries no position).
         public static void SimulateTap(Vector2 position)
         {
-            if (On_SimpleTap != null) On_SimpleTap(new Gesture { position = position });
+            if (On_SimpleTap != null) On_SimpleTap(new Gesture());
         }
     }
 }

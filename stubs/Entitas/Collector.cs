@@ -6,36 +6,18 @@ namespace Entitas {
 
     public interface ICollector<TEntity> where TEntity : class, IEntity {
         HashSet<TEntity> collectedEntities { get; }
-        void Activate();
-        void Deactivate();
         void ClearCollectedEntities();
     }
 
     public class Collector<TEntity> : ICollector<TEntity> where TEntity : class, IEntity {
 
-        readonly IGroup<TEntity> _group;
         readonly HashSet<TEntity> _collectedEntities = new HashSet<TEntity>();
-        bool _active;
 
         public Collector(IGroup<TEntity> group) {
-            _group = group;
-            Activate();
+            group.OnEntityAdded += AddEntity;
         }
 
         public HashSet<TEntity> collectedEntities { get { return _collectedEntities; } }
-
-        public void Activate() {
-            if (!_active) {
-                _group.OnEntityAdded += AddEntity;
-                _active = true;
-            }
-        }
-
-        public void Deactivate() {
-            _group.OnEntityAdded -= AddEntity;
-            _active = false;
-            ClearCollectedEntities();
-        }
 
         public void ClearCollectedEntities() {
             _collectedEntities.Clear();

@@ -11,8 +11,6 @@ namespace Entitas {
     public interface ITearDownSystem : ISystem { void TearDown(); }
 
     public interface IReactiveSystem : IExecuteSystem {
-        void Activate();
-        void Deactivate();
         void Clear();
     }
 
@@ -33,8 +31,6 @@ namespace Entitas {
         protected abstract bool Filter(TEntity entity);
         protected abstract void Execute(List<TEntity> entities);
 
-        public void Activate() { _collector.Activate(); }
-        public void Deactivate() { _collector.Deactivate(); }
         public void Clear() { _collector.ClearCollectedEntities(); }
 
         // The filter runs now, not when the entity was collected.

@@ -563,7 +563,7 @@ namespace UnityEngine
             object y = c.routine.Current;
             c.waitFor = y;
             if (y is WaitForSeconds) c.resumeAt = time + ((WaitForSeconds)y).seconds;
-            else if (y is IEnumerator && !(y is CustomYieldInstruction)) c.waitFor = StartCoroutine(c.owner, (IEnumerator)y, null);
+            else if (y is IEnumerator) c.waitFor = StartCoroutine(c.owner, (IEnumerator)y, null);
         }
     }
 }

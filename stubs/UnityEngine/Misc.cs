@@ -16,14 +16,13 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60); } }
         public static float time { get { return (float)EngineHost.time; } }
-        public static int frameCount { get { return EngineHost.frameCount; } }
     }
 
-    public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, Android }
 
     public enum SystemLanguage { Chinese, Danish, English, German, Japanese, Korean, Swedish, Thai, ChineseSimplified, ChineseTraditional }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -41,7 +40,7 @@ namespace UnityEngine
         public static int height { get { return 720; } }
     }
 
-    public enum KeyCode { Space = 32, A = 97, D = 100, S = 115, W = 119 }
+    public enum KeyCode { Space, A, D, S, W }
 
     // Keys and the mouse position are set through EngineHost.SetKey / SetMousePosition.
     public static class Input
@@ -111,7 +110,6 @@ namespace UnityEngine
     {
         readonly Task<byte[]> task;
         byte[] m_Bytes;
-        string m_Error;
         readonly string url;
 
         public WWW(string url)
@@ -128,13 +126,11 @@ namespace UnityEngine
         {
             if (m_Bytes != null) return;
             try { m_Bytes = task.Result; }
-            catch (AggregateException e) { m_Error = e.InnerException.Message; m_Bytes = new byte[0]; }
+            catch (AggregateException) { m_Bytes = new byte[0]; }
         }
 
-        public bool isDone { get { return task.IsCompleted; } }
         public override bool keepWaiting { get { Finish(); return false; } }
         public string text { get { Finish(); return Encoding.UTF8.GetString(m_Bytes); } }
-        public string error { get { Finish(); return m_Error; } }
         public Texture2D texture { get { Finish(); return new Texture2D(0, 0) { name = url }; } }
     }
 
@@ -144,7 +140,6 @@ namespace UnityEngine
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, NumberHandling = JsonNumberHandling.AllowReadingFromString };
 
         public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
-        public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), options); }
     }
 
     public class Renderer : Component
@@ -167,7 +162,6 @@ namespace UnityEngine
         double stopAt = -1;
 
         public void Play() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>()) p.stopAt = EngineHost.time + p.duration; }
-        public void Stop() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>()) p.stopAt = -1; }
 
         public bool IsAlive(bool withChildren)
         {

@@ -23,8 +23,6 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return o != null; }
 
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
         public static Object Instantiate(Object original)
         {
             if (original is GameObject || original is Component) return EngineHost.Clone(original, null, null);
@@ -123,20 +121,18 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> r = new List<T>();
-            Collect(m_Transform, r, includeInactive);
+            Collect(m_Transform, r);
             return r.ToArray();
         }
 
-        static void Collect<T>(Transform t, List<T> r, bool includeInactive)
+        static void Collect<T>(Transform t, List<T> r)
         {
-            if (!includeInactive && !t.gameObject.activeInHierarchy) return;
+            if (!t.gameObject.activeInHierarchy) return;
             foreach (Component c in t.gameObject.components) if (c is T) r.Add((T)(object)c);
-            foreach (Transform ch in t.children) Collect(ch, r, includeInactive);
+            foreach (Transform ch in t.children) Collect(ch, r);
         }
     }
 
@@ -151,10 +147,8 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Behaviour : Component
@@ -166,8 +160,6 @@ namespace UnityEngine
             get { return m_Enabled; }
             set { if (m_Enabled == value) return; m_Enabled = value; EngineHost.EnabledChanged(this); }
         }
-
-        public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
     }
 
     public class ScriptableObject : Object

@@ -197,19 +197,14 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        internal Texture2D() { }
-
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture;
-        public Rect rect;
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { name = (object)texture != null ? texture.name : "", texture = texture, rect = rect };
+            return new Sprite { name = (object)texture != null ? texture.name : "" };
         }
     }
 

@@ -1,19 +1,17 @@
 // Stand-in for Unity's UnityEngine.EventSystems (plain stand-in: pointer events come only from EngineHost.Tap).
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler { }
-
-    public interface IPointerDownHandler : IEventSystemHandler
+    public interface IPointerDownHandler
     {
         void OnPointerDown(PointerEventData eventData);
     }
 
-    public interface IPointerUpHandler : IEventSystemHandler
+    public interface IPointerUpHandler
     {
         void OnPointerUp(PointerEventData eventData);
     }
 
-    public interface IPointerClickHandler : IEventSystemHandler
+    public interface IPointerClickHandler
     {
         void OnPointerClick(PointerEventData eventData);
     }
@@ -21,8 +19,6 @@ namespace UnityEngine.EventSystems
     public class BaseEventData { }
 
     public class PointerEventData : BaseEventData { }
-
-    public abstract class UIBehaviour : MonoBehaviour { }
 
     public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
     {

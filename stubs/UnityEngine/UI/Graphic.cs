@@ -1,10 +1,8 @@
-// Stand-in for Unity's UI graphics Graphic, MaskableGraphic, Image and Text (plain stand-in: values are kept, nothing is drawn).
-using UnityEngine.EventSystems;
-
+// Stand-in for Unity's UI graphics Graphic, Image and Text (plain stand-in: values are kept, nothing is drawn).
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
-    public abstract class Graphic : UIBehaviour
+    public abstract class Graphic : MonoBehaviour
     {
         Color m_Color = Color.white;
 
@@ -13,9 +11,7 @@ namespace UnityEngine.UI
         public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
     }
 
-    public abstract class MaskableGraphic : Graphic { }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         Sprite m_Sprite, m_OverrideSprite;
         float m_FillAmount = 1f;
@@ -33,7 +29,7 @@ namespace UnityEngine.UI
         public void SetNativeSize() { }
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         string m_Text = "";
 

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour
+    public class Selectable : MonoBehaviour
     {
         bool m_Interactable = true;
         Image m_Image;
@@ -41,7 +41,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ToggleGroup : UIBehaviour { }
+    public class ToggleGroup : MonoBehaviour { }
 
     public class Toggle : Selectable, IPointerClickHandler
     {
