@@ -10,8 +10,6 @@ using UnityEngine;
 /// </summary>
 public class CreateShellSystem : ReactiveSystem<GameEntity>
 {
-    Dictionary<string, GameObject> shells = new Dictionary<string, GameObject>();
-
     public CreateShellSystem(Contexts ctx) : base(ctx.game)
     {
     }
@@ -20,11 +18,7 @@ public class CreateShellSystem : ReactiveSystem<GameEntity>
     {
         foreach (var item in entities)
         {
-            if (!shells.ContainsKey(item.prefab.prefabName))
-            {
-                shells.Add(item.prefab.prefabName, Resources.Load<GameObject>(item.prefab.prefabName));
-            }
-            Transform shell = PoolManager.Pools["p"].Spawn(shells[item.prefab.prefabName], item.position.position, item.rotation.rotation);
+            Transform shell = PoolManager.Pools["p"].Spawn(Resources.Load<GameObject>(item.prefab.prefabName), item.position.position, item.rotation.rotation);
             shell.gameObject.LinkEntity(item);
             item.ReplaceGameObject(shell.gameObject);
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Entitas;
-using UnityEngine;
 
 /// <summary>
 /// Each time InputSystem raises a tank's fire input (PutDownOn true: fire held and the attack-speed

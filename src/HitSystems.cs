@@ -113,7 +113,7 @@ public class UpdateHealthSystem : ReactiveSystem<GameEntity>
         {
             GameEntity tank = e.hitCollider.otherentity;
             GameEntity by = e.hitCollider.myentity;
-            if (tank.hasCurrentHealth && tank.currentHealth.currentHealth > 0 && !tank.isInvincible)
+            if (tank.currentHealth.currentHealth > 0 && !tank.isInvincible)
             {
                 float hurt = e.hitCollider.hurtValue;
                 if (tank.hasDamDown)

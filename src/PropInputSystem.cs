@@ -20,7 +20,6 @@ public class PropInputSystem : IInitializeSystem, IExecuteSystem
 
     public void Initialize()
     {
-        frame = 0;
         ctx.isBloodInput = true;
         ctx.isExpInput = true;
         ctx.isMExpInput = true;

@@ -80,17 +80,14 @@ public class AIUpLevelSystem : ReactiveSystem<GameEntity>
         foreach (var ai in entities)
         {
             List<string> skills = MyInfoData.getRandomSkill(ai.level.Level);
-            if (skills.Count > 0)
-            {
-                UpSkillSystem.upSkill(ai, (SkillType)System.Enum.Parse(typeof(SkillType), skills[Random.Range(0, skills.Count)]));
-            }
+            UpSkillSystem.upSkill(ai, (SkillType)System.Enum.Parse(typeof(SkillType), skills[Random.Range(0, skills.Count)]));
         }
     }
 
     protected override bool Filter(GameEntity entity)
     {
-        // UpgradeSkillData has rows for levels 2 to 30 only.
-        return entity.hasLevel && entity.level.Level >= 2 && entity.level.Level <= 30;
+        // An AI takes no upgrade at level 1, where every tank starts.
+        return entity.hasLevel && entity.level.Level >= 2;
     }
 
     protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context)
