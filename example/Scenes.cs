@@ -132,6 +132,8 @@ public static class Scenes
         hud.gameObject.AddComponent<GameCanvasGroupCtrl>();
         Transform h = hud.transform;
         Ui<ETCJoystick>("Move", h);
+        Btn("SkillBTN", h).gameObject.AddComponent<SkillButtonCtrl>();
+        Btn("PropBTN", h).gameObject.AddComponent<PropButtonCtrl>();
         TankUICtrl tankUI = Ui<TankUICtrl>("TankUICtrl", h);
         tankUI.TankUIPrefab = Resources.Load<GameObject>("TankUI");
         tankUI.TankNamePrefab = Resources.Load<GameObject>("TankName");

@@ -531,7 +531,7 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
         }
     }
 
-    void aiUseSkillEscape(GameEntity ai)
+    public static void aiUseSkillEscape(GameEntity ai)
     {
         if (ai.hasHaveWhichPropType)
         {

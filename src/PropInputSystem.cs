@@ -6,16 +6,25 @@ using Entitas;
 /// Create*EntitySystems keep them topped up to maxCount; each prop item (health, grass, mine,
 /// brambles, more-attack) on refreshCount frames at the start of every refreshTime seconds of its
 /// PropsModle row.
+/// A click on the HUD's prop button (PorpInput) gives the prop the player's tank holds its effect,
+/// as an escaping AI uses its prop, and the prop is used up; a mine prop then lays its mines one a
+/// frame, as the AI's repeated use does.
 /// </summary>
 public class PropInputSystem : IInitializeSystem, IExecuteSystem
 {
     readonly InputContext ctx;
+    IGroup<InputEntity> propClicks;
+    IGroup<GameEntity> propTanks;
+    IGroup<GameEntity> mineTanks;
 
     int frame;
 
     public PropInputSystem(Contexts ctx)
     {
         this.ctx = ctx.input;
+        propClicks = ctx.input.GetGroup(InputMatcher.PorpInput);
+        propTanks = ctx.game.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.HaveWhichPropType));
+        mineTanks = ctx.game.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.MinePropSkill));
     }
 
     public void Initialize()
@@ -60,6 +69,26 @@ public class PropInputSystem : IInitializeSystem, IExecuteSystem
         refresh(ctx.bramblesPropModleInputEntity, brambles.refreshTime, brambles.refreshCount);
         refresh(ctx.moreAttackPropModleInputEntity, moreAttack.refreshTime, moreAttack.refreshCount);
         frame++;
+
+        foreach (GameEntity tank in mineTanks.GetEntities())
+        {
+            if (tank.iD.ID == MyInfoData.ID)
+            {
+                tank.ReplaceMinePropSkill(true, tank.minePropSkill.count, tank.minePropSkill.HoldOnTime, tank.minePropSkill.r, tank.minePropSkill.hurt);
+            }
+        }
+        foreach (InputEntity click in propClicks.GetEntities())
+        {
+            click.Destroy();
+            foreach (GameEntity tank in propTanks.GetEntities())
+            {
+                if (tank.iD.ID == MyInfoData.ID)
+                {
+                    AIUpdateSystem.aiUseSkillEscape(tank);
+                    tank.RemoveHaveWhichPropType();
+                }
+            }
+        }
     }
 
     void refresh(InputEntity input, string refreshTime, string refreshCount)

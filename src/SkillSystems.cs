@@ -187,17 +187,26 @@ public class SkillInputSystem : IExecuteSystem
 /// <summary>
 /// Runs the skill clocks each frame: the cool-down counts down, and a SpeedUp or Shield still
 /// acting counts down its time; at zero the move speed goes back to normal or the DamDown is
-/// removed. No skill button exists in the scenes, so there is no cool-down view to update.
+/// removed. The player's cool-down goes to the unique SkillButton input and, in seconds, onto the
+/// HUD's skill button (SkillButtonCtrl).
 /// </summary>
-public class SkillCDViewSystem : IExecuteSystem
+public class SkillCDViewSystem : IInitializeSystem, IExecuteSystem
 {
+    readonly InputContext inputctx;
     private IGroup<GameEntity> tanks;
     private IGroup<InputEntity> skillInputs;
 
     public SkillCDViewSystem(Contexts ctx)
     {
+        inputctx = ctx.input;
         tanks = ctx.game.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.ID));
         skillInputs = ctx.input.GetGroup(InputMatcher.AllOf(InputMatcher.InputSkill, InputMatcher.InputID, InputMatcher.CoolDown, InputMatcher.xuliTime));
+    }
+
+    public void Initialize()
+    {
+        inputctx.isSkillButton = true;
+        inputctx.skillButtonEntity.AddCoolDown(0);
     }
 
     public void Execute()
@@ -207,6 +216,11 @@ public class SkillCDViewSystem : IExecuteSystem
             if (input.coolDown.tick > 0)
             {
                 input.ReplaceCoolDown(input.coolDown.tick - 1);
+            }
+            if (input.inputID.id == MyInfoData.ID)
+            {
+                inputctx.skillButtonEntity.ReplaceCoolDown(input.coolDown.tick);
+                SkillButtonCtrl.instance.CDText.text = input.coolDown.tick > 0 ? ((input.coolDown.tick + FPSCtrl.FPS - 1) / FPSCtrl.FPS).ToString() : "";
             }
             if (input.isInputxuliFire || input.xuliTime.time <= 0)
             {

@@ -123,25 +123,44 @@ public class MatchTests
     }
 
     [Fact]
-    public void J19_ATanksSpeedUpSkillRaisesItsSpeedForTheSkillsTime()
+    public void J19_TheSkillButtonUsesTheChosenSkillOncePerCoolDownAndShowsIt()
     {
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID);
+        float speed = player.moveSpeed.speed;
+        EngineHost.Tap("SkillBTN");
+        EngineHost.Frames(2);
+        Assert.Equal(speed, player.moveSpeed.speed);
         TankUIEvent.evtCelectSkill.Invoke("speedUp", 1);
         EngineHost.Frames(2);
-        Assert.Equal(SkillTypeEnum.SpeedUp, player.skillType.skill);
-        float speed = player.moveSpeed.speed;
 
-        player.ReplaceSkillPutDown(SkillPutDownType.Up);
+        Assert.True(EngineHost.Tap("SkillBTN"));
         EngineHost.Frames(2);
         SpeedUpConfigure config = MyInfoData.getSpeedUpConfigure(GlobalPersistanceData.GetSkillLevel(SkillTypeEnum.SpeedUp));
         Assert.Equal(speed * (1 + float.Parse(config.addSpeed)), player.moveSpeed.speed, 3);
-        Assert.True(player.isSpeedUpEffect);
-        Assert.Equal(SkillPutDownType.None, player.skillPutDown.skillPutDowntype);
+        Assert.Contains("CDText: " + config.cd, EngineHost.Show());
 
         EngineHost.Frames((int)(float.Parse(config.time) * FPSCtrl.FPS) + 2);
         Assert.Equal(speed, player.moveSpeed.speed, 3);
-        Assert.False(player.isSpeedUpEffect);
+        EngineHost.Tap("SkillBTN");
+        EngineHost.Frames(2);
+        Assert.Equal(speed, player.moveSpeed.speed, 3);
+        Assert.True(Contexts.sharedInstance.input.skillButtonEntity.coolDown.tick > 0);
+    }
+
+    [Fact]
+    public void J19_TheSkillButtonStartsAChargedShotAndTheNextTapFiresIt()
+    {
+        Game.Match();
+        TankUIEvent.evtCelectSkill.Invoke("xuliFire", 1);
+        EngineHost.Frames(2);
+        int shots = Shots();
+        EngineHost.Tap("SkillBTN");
+        EngineHost.Frames(150);
+        Assert.Equal(shots, Shots());
+        EngineHost.Tap("SkillBTN");
+        EngineHost.Frames(10);
+        Assert.Equal(shots + 2, Shots());
     }
 
     [Fact]
@@ -172,7 +191,7 @@ public class MatchTests
     }
 
     [Fact]
-    public void J21_PropItemsSpawnAndTheTankThatTouchesOneHoldsIt()
+    public void J21_PropItemsSpawnAndThePropButtonUsesTheOneTheTankHolds()
     {
         Game.Match();
         PropModleBaseCtrl[] items = EngineHost.ActiveComponents<PropModleBaseCtrl>();
@@ -180,9 +199,27 @@ public class MatchTests
             items.Select(i => i.propsModleType).Distinct().OrderBy(t => t));
 
         GameEntity player = Game.Tank(MyInfoData.ID);
-        Game.Place(player, items.First(i => i.propsModleType == PropsModleType.Mine).transform.position);
+        float attackSpeed = player.attackSpeed.attackSpeed;
+        Game.Place(player, items.First(i => i.propsModleType == PropsModleType.MoreAttack).transform.position);
+        EngineHost.Frames(5);
+        Assert.True(EngineHost.Tap("PropBTN"));
+        EngineHost.Frames(2);
+        Assert.False(player.hasHaveWhichPropType);
+        Assert.True(player.attackSpeed.attackSpeed < attackSpeed);
+        EngineHost.Frames((int)(float.Parse(MyInfoData.getPropsModleMoreAttack("num1").HoldOnTime) * FPSCtrl.FPS));
+        Assert.Equal(attackSpeed, player.attackSpeed.attackSpeed);
+
+        Vector3 at = items.First(i => i.propsModleType == PropsModleType.Mine).transform.position;
+        Game.Place(player, at);
         EngineHost.Frames(5);
         Assert.Equal(PropsModleType.Mine, player.haveWhichPropType.propsType);
+        EngineHost.Tap("PropBTN");
+        EngineHost.Frames(5);
+        EngineHost.Tap("PropBTN");
+        EngineHost.Frames(5);
+        GameEntity[] mines = Game.All(GameMatcher.Mine).Where(m => m.iD.ID == player.iD.ID).ToArray();
+        Assert.Equal(int.Parse(MyInfoData.getPropsModleMine("num1").Count), mines.Length);
+        Assert.All(mines, m => Assert.True(Vector3.Distance(m.position.position, player.position.position) < 1));
     }
 
     static float[] Stats(GameEntity t)
