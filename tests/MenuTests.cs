@@ -198,6 +198,12 @@ public class MenuTests
         Assert.True(Game.Find<Toggle>("LeftHandedToggle").isOn);
         Assert.True(GlobalPersistanceData.Instance.UseLeftHanded);
         Assert.Equal(1f, Alpha("leftHandedCG"));
+
+        EngineHost.Tap("OpenBTN");
+        EngineHost.Tap("LeftHandedToggle");
+        Game.Restart();
+        Assert.False(Game.Find<Toggle>("LeftHandedToggle").isOn);
+        Assert.Equal(1f, Alpha("UnleftHandedCG"));
     }
 
     [Fact]

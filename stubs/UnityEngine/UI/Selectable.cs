@@ -68,9 +68,10 @@ namespace UnityEngine.UI
             }
         }
 
+        // A click flips a toggle; one in a group stays on (none of the game's groups allows switching off).
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (IsInteractable()) isOn = true;
+            if (IsInteractable()) isOn = m_Group != null || !m_IsOn;
         }
     }
 
