@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Entitas;
+using UnityEngine;
 
 /// <summary>
 /// Each time InputSystem raises a tank's fire input (PutDownOn true: fire held and the attack-speed
@@ -50,8 +51,9 @@ public class FireSystem : ReactiveSystem<InputEntity>
 }
 
 /// <summary>
-/// The tap shot: a tank whose LockFire was set by a manual lock (ManualLockCast/NullSystem) fires
-/// once its FireTime has run out, and FireTime restarts at the attack speed. FireTime counts down
+/// The tap shot: a tank whose LockFire was set by a manual lock (ManualLockCast/NullSystem) turns
+/// its turret toward LockFire.position and fires once its FireTime has run out, and FireTime
+/// restarts at the attack speed. FireTime counts down
 /// in seconds from the 1 s CreateTankViewSystem gives it.
 /// </summary>
 public class ForceShootInputSystem : IExecuteSystem
@@ -73,6 +75,7 @@ public class ForceShootInputSystem : IExecuteSystem
             }
             else if (tank.lockFire.fire && tank.tankCanFire.canFire)
             {
+                tank.gameObject.gameObject.GetComponent<TankCtrl>().TankTurret.rotation = Quaternion.LookRotation(tank.lockFire.position - tank.position.position);
                 FireSystem.fire(tank);
                 tank.ReplaceFireTime(tank.attackSpeed.attackSpeed);
             }

@@ -42,6 +42,7 @@ public class MoveASystem : ReactiveSystem<InputEntity>
 						if (!Physics.Raycast(item.gameObject.gameObject.transform.position + Vector3.up * 0.3f + item.gameObject.gameObject.transform.right * 0.5f, WorldDirection.getWorldDirection(1), 1 + Vector3.Distance(nextPosition, item.gameObject.gameObject.transform.position), LayerCtrl.instance.SceneMask| LayerCtrl.instance.TankMask) && !Physics.Raycast(item.gameObject.gameObject.transform.position + Vector3.up * 0.3f - item.gameObject.gameObject.transform.right * 0.5f, WorldDirection.getWorldDirection(1), 1 + Vector3.Distance(nextPosition, item.gameObject.gameObject.transform.position), LayerCtrl.instance.SceneMask| LayerCtrl.instance.TankMask))
 						{
 							item.ReplacePosition(nextPosition );
+							item.characterMove.value.gameObject.gameObject.transform.position = nextPosition;
 						}
 					
 					}

@@ -57,13 +57,19 @@ public class MatchTests
         Assert.Equal(a, player.gameObject.gameObject.transform.position);
         Assert.Equal(a, Game.All(GameMatcher.Camera)[0].position.position);
 
-        EngineHost.SetKey(KeyCode.W, true);
+        EngineHost.SetKey(KeyCode.D, true);
         EngineHost.Frames(30);
         Assert.Equal(player.moveSpeed.speed, player.currentSpeed.currentSpeed);
-        EngineHost.SetKey(KeyCode.W, false);
+        EngineHost.SetKey(KeyCode.D, false);
         EngineHost.Frames(2);
-        Assert.True(player.position.position.z > a.z + 3, player.position.position.ToString());
+        Vector3 b = player.position.position;
+        Assert.True(b.x > a.x + 3, b.ToString());
         Assert.Equal(0, player.currentSpeed.currentSpeed);
+
+        ETCInput.SetJoystick("Move", new Vector2(0, 1));
+        EngineHost.Frames(10);
+        Vector3 c = player.position.position;
+        Assert.True(Mathf.Abs(c.x - b.x) < 0.5f && c.z > b.z, b + " " + c);
     }
 
     [Fact]
@@ -86,6 +92,8 @@ public class MatchTests
         Assert.Same(near, player.lockTarget.now);
 
         int shots = Shots();
+        near.isInvincible = other.isInvincible = false;
+        float health = near.currentHealth.currentHealth;
         TapOn(other);
         EngineHost.Frames(3);
         Assert.True(player.isTankManualLock);
@@ -93,6 +101,15 @@ public class MatchTests
         EngineHost.Frames(60);
         Assert.Equal(shots + 1, Shots());
         Assert.False(player.lockFire.fire);
+        Assert.Equal(player.iD.ID, other.hurtByWho.id);
+        Assert.Equal(health, near.currentHealth.currentHealth);
+
+        Vector3 ground = new Vector3(-48, 0, -44), s = Camera.main.WorldToScreenPoint(ground);
+        EngineHost.SetMousePosition(s);
+        EasyTouch.SimulateTap(new Vector2(s.x, s.y));
+        for (int i = 0; i < 120 && Shots() == shots + 1; i++) EngineHost.Frame();
+        GameEntity shell = Game.All(GameMatcher.Shell, GameMatcher.Rotation).Single(e => e.iD.ID == player.iD.ID);
+        Assert.True(Vector3.Angle(shell.rotation.rotation * Vector3.forward, ground - player.position.position) < 3);
     }
 
     [Fact]
