@@ -20,6 +20,8 @@ public static class Game
     static Game()
     {
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+        // The game's language follows the machine's LANG: English here, whatever the machine's.
+        Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
     }
 
     public static void Boot()

@@ -207,6 +207,23 @@ public class MenuTests
     }
 
     [Fact]
+    public void TheMenuTextsFollowTheLanguageOfTheMachinesLocale()
+    {
+        Game.Boot();
+        Environment.SetEnvironmentVariable("LANG", "zh_CN.UTF-8");
+        try
+        {
+            Game.Restart();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
+        }
+        Assert.Equal("加速 Lv.1：3秒内移动速度提高20%。", Text("JiaSuDescribe"));
+        Assert.Equal("一共发射炮弹", AchievementCtrl.instance.AchievementItems[0].DescriptText.text);
+    }
+
+    [Fact]
     public void J9_SkillUpgradeCostsTheConfiguredCoinsAndRefusesWhenShort()
     {
         Game.Boot();

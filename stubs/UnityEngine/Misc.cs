@@ -28,7 +28,18 @@ namespace UnityEngine
     {
         public static int targetFrameRate { get; set; } = -1;
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+        // The machine's locale (LANG, e.g. zh_CN.UTF-8); English when it names none of these.
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                string lang = Environment.GetEnvironmentVariable("LANG") ?? "";
+                if (lang.StartsWith("zh_TW") || lang.StartsWith("zh_HK")) return SystemLanguage.ChineseTraditional;
+                // In SystemLanguage's order: Chinese, Danish, English, German, Japanese, Korean, Swedish, Thai.
+                int i = Array.IndexOf(new[] { "zh", "da", "en", "de", "ja", "ko", "sv", "th" }, lang.Split('_', '.')[0]);
+                return i < 0 ? SystemLanguage.English : (SystemLanguage)i;
+            }
+        }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
