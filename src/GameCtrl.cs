@@ -183,6 +183,8 @@ public class GameCtrl :  MonoBehaviour {
 			tank.ReplaceLevel (1);//等级
 			tank.ReplaceExp (int.Parse (ld.Exp));//经验
 			tank.ReplaceHealth (float.Parse (ld.Health) * float.Parse (tsc.Health));//血条
+			// Alive at once: a heal queued before waitSetTankInfo must not add to the killing blow.
+			tank.ReplaceCurrentHealth (float.Parse (ld.Health));
 			tank.ReplaceAttack (float.Parse (ld.Attack) * float.Parse (tsc.Attack));//攻击
 			tank.ReplaceExtraSpeed (0f,float.Parse (ld.MoveSpeed) * float.Parse (tsc.MoveSpeed),1f);//速度
 			tank.ReplaceMoreAttackSpeed (float.Parse (ld.AttackSpeed) * float.Parse (tsc.AttackSpeed),0f);//攻速

@@ -6,8 +6,9 @@ using UnityEngine;
 /// The player's death (the GameOver entity of HealthSystem): the game is paused (evtNoHealth), the
 /// death screen "PlayerDiedUI" (PlayerDiedUICtrl with RateGuid) comes up and is given the kills,
 /// the killer and the reward: the GameOverKillBonus coins of the kill count plus
-/// GameOverLevelBonus a per level. The death and the rank go to analytics, and the game count and
-/// the best kill count of the achievements are counted here. The entity is then flagged Destroy.
+/// GameOverLevelBonus a per level. The death and the rank go to analytics, and the game count (once
+/// a match) and the best kill count of the achievements are counted here. The entity is then
+/// flagged Destroy.
 /// </summary>
 public class GameOverSystem : ReactiveSystem<GameEntity>
 {
@@ -29,7 +30,11 @@ public class GameOverSystem : ReactiveSystem<GameEntity>
             PlayerDiedUICtrl.SetKillCountRewardCount(e.score.score, reward, e.name.name);
             GA_Ctrl.MyTankDied(TankCtrl.LastRoundDiedGameTime, e.level.Level);
             GA_Ctrl.GameRank(ChartCtrl.MyRanking);
-            MyAchievementData.AddMyGameCount(1);
+            // The death that still has its revive is the match's first.
+            if (GameCtrl.instance.canRevice)
+            {
+                MyAchievementData.AddMyGameCount(1);
+            }
             MyAchievementData.SetMyKillBestValue(e.score.score);
             if (AchievementGameCtrl.instance != null)
             {

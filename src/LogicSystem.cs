@@ -13,6 +13,8 @@ public class LogicSystem : Feature
     {
         Add(new InvincibleTimeCoolDownSystem(ctx));
         Add(new UpSkillSystem(ctx));//升级技能
+        // The revive buff is applied before the level growth of the same frame, which it buffs.
+        Add(new ReviveSystem(ctx));
         Add(new UpLevelSystem(ctx));//升级
         Add(new AddSpeedSystem(ctx));//播放移动
         // Each entity system is added before its view system, so an entity created this frame gets
@@ -33,7 +35,6 @@ public class LogicSystem : Feature
         Add(new CreateMagnetViewSystem(ctx));
         Add(new CreateMagnetGoViewSystem(ctx));
         Add(new MagnetPropCDSystem(ctx));
-        Add(new ReviveSystem(ctx));
         Add(new ReviveCoolDownSystem(ctx));
         Add(new EatPropSystem(ctx));
         Add(new CreateTankViewSystem(ctx));

@@ -4,9 +4,11 @@ using UnityEngine;
 
 /// <summary>
 /// On a tank's new level: the exp threshold becomes 100 plus the LogicData Exp of rows 1..level
-/// (the sum GameCtrl and NoHealthSystem walk back), and from level 2 on the growth of Health and
-/// Attack between LogicData rows level-2 and level-1 (times the skin) is added, the health gained
-/// also being healed.
+/// (the sum GameCtrl and NoHealthSystem walk back), and the growth of Health and Attack from the
+/// level the old threshold stands for (1 after a spawn, revive or respawn) to the new one, between
+/// LogicData rows from-1 and level-1 (times the skin), is added, the health gained also being
+/// healed. During the revive buff the attack gained is buffed too, as ReviveCoolDownSystem divides
+/// the whole attack by the buff when it ends.
 /// </summary>
 public class UpLevelSystem : ReactiveSystem<GameEntity>
 {
@@ -19,21 +21,27 @@ public class UpLevelSystem : ReactiveSystem<GameEntity>
         foreach (var tank in entities)
         {
             int level = tank.level.Level;
+            int from = 1;
             int exp = 100;
             for (int i = 1; i <= level; i++)
             {
                 exp += int.Parse(MyInfoData.getLevelData(i).Exp);
+                if (exp <= tank.exp.Exp)
+                {
+                    from = i;
+                }
             }
             tank.ReplaceExp(exp);
 
-            if (level >= 2)
+            if (level > from)
             {
                 LogicData now = MyInfoData.getLevelData(level - 1);
-                LogicData last = MyInfoData.getLevelData(level - 2);
+                LogicData last = MyInfoData.getLevelData(from - 1);
                 TankSkinConfigure skin = MyInfoData.getTankSkinConfigure(tank.tankSkinID.tankSkinID);
                 float health = (float.Parse(now.Health) - float.Parse(last.Health)) * float.Parse(skin.Health);
+                float buff = tank.hasRevive ? tank.revive.attackBuff : 1;
                 tank.ReplaceHealth(tank.health.Health + health);
-                tank.ReplaceAttack(tank.attack.attack + (float.Parse(now.Attack) - float.Parse(last.Attack)) * float.Parse(skin.Attack));
+                tank.ReplaceAttack(tank.attack.attack + (float.Parse(now.Attack) - float.Parse(last.Attack)) * float.Parse(skin.Attack) * buff);
                 addUpdateHealth(tank, health, UpdateHealthType.upLevelAddHealth, 0);
             }
         }

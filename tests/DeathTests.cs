@@ -64,27 +64,44 @@ public class DeathTests
     }
 
     [Fact]
-    public void J25_WatchingTheVideoRevivesThePlayerOncePerMatch()
+    public void J25_WatchingTheVideoRevivesThePlayerAtItsLevelOncePerMatch()
     {
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID);
+        for (int level = 2; level <= 4; level++)
+        {
+            player.ReplaceLevel(level);
+            EngineHost.Frame();
+        }
+        float health = player.health.Health, attack = player.attack.attack;
+        int games = MyAchievementData.Instance.MyGameCount.Value;
         PlayerDiedUICtrl ui = Die();
         Assert.Equal(1, ui.C1.alpha);
         Assert.Equal(0, ui.C2.alpha);
 
         Assert.True(EngineHost.Tap("ReviveBTN"));
-        EngineHost.Frames(5);
+        EngineHost.Frames(60);
         Assert.Null(PlayerDiedUICtrl.Instance);
         Assert.True(GameCtrl.instance.running);
         Assert.False(player.noHealth.noHealth);
-        Assert.Equal(int.Parse(MyInfoData.getLevelData(0).Health), player.currentHealth.currentHealth);
+        Assert.Equal(4, player.level.Level);
+        Assert.Equal(health, player.health.Health);
+        Assert.True(player.currentHealth.currentHealth > 0);
         Assert.True(player.isInvincible);
-        Assert.True(player.hasRevive);
         Assert.True(Game.Find<TankUICtrl>("TankUICtrl").BagPanel.gameObject.activeSelf);
+        ReviveBuffConfigure buff = MyInfoData.getReviveBuffConfigure("num1");
+        Assert.Equal(attack * float.Parse(buff.attackBuff), player.attack.attack, 3);
+
+        player.ReplaceLevel(5);
+        EngineHost.Frames((int)(float.Parse(buff.holdOnTime) * FPSCtrl.FPS));
+        Assert.False(player.hasRevive);
+        float growth = float.Parse(MyInfoData.getLevelData(4).Attack) - float.Parse(MyInfoData.getLevelData(3).Attack);
+        Assert.Equal(attack + growth * float.Parse(MyInfoData.getTankSkinConfigure(player.tankSkinID.tankSkinID).Attack), player.attack.attack, 3);
 
         ui = Die();
         Assert.Equal(0, ui.C1.alpha);
         Assert.Equal(1, ui.C2.alpha);
+        Assert.Equal(games + 1, MyAchievementData.Instance.MyGameCount.Value);
     }
 
     [Fact]

@@ -99,21 +99,25 @@ public class EcsRulesTests
     }
 
     [Fact]
-    public void ADeadAiRespawnsElsewhereHarderWithThreeQuartersOfItsExp()
+    public void J23_ADeadAiRespawnsElsewhereHarderWithThreeQuartersOfItsExpAndTheStatsOfItsLevel()
     {
         Game.Match();
         GameEntity ai = Game.Tank(100), killer = Game.Tank(101);
-        ai.ReplaceLevel(3);
-        ai.ReplaceCurrentExp(50);
+        ai.ReplaceLevel(4);
+        ai.ReplaceCurrentExp(0);
         EngineHost.Frame();
         Vector3 at = ai.position.position;
         Game.Hurt(ai, 1000, killer);
-        EngineHost.Frames(2);
+        EngineHost.Frames(3);
         Assert.False(ai.noHealth.noHealth);
         Assert.Equal("AI_2", ai.aIConfigure.level);
-        Assert.Equal(2, ai.level.Level);
-        Assert.Equal(107, ai.currentExp.value);
-        Assert.Equal(int.Parse(MyInfoData.getLevelData(0).Health), ai.currentHealth.currentHealth);
+        Assert.Equal(3, ai.level.Level);
+        Assert.Equal(60, ai.currentExp.value);
+        // Level 3 offers only active skills, so the AI's pick leaves health and attack as levelling gives them.
+        TankSkinConfigure skin = MyInfoData.getTankSkinConfigure(ai.tankSkinID.tankSkinID);
+        Assert.Equal(float.Parse(MyInfoData.getLevelData(2).Health) * float.Parse(skin.Health), ai.health.Health, 3);
+        Assert.Equal(float.Parse(MyInfoData.getLevelData(2).Attack) * float.Parse(skin.Attack), ai.attack.attack, 3);
+        Assert.True(ai.currentHealth.currentHealth > 0);
         Assert.True(ai.isInvincible);
         Assert.NotEqual(at, ai.position.position);
         Assert.Equal(1, killer.score.score);
