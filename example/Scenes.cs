@@ -29,8 +29,12 @@ public static class Scenes
         menu.limitMedleBtnText = Txt("limitMedleBtnText", menu.LimitModeBTN.transform, "Endless");
         menu.midModleBtnText = Txt("midModleBtnText", menu.midModleBTN.transform, "Mid level");
         menu.hightModldBtnText = Txt("hightModldBtnText", menu.hightModleBTN.transform, "High level");
-        menu.midLockIconImg = Ui<Image>("midLockIconImg", m);
-        menu.hightLockIconImg = Ui<Image>("hightLockIconImg", m);
+        menu.midLockTrans = Ui<RectTransform>("midLockTrans", m);
+        menu.hightLockTrans = Ui<RectTransform>("hightLockTrans", m);
+        menu.midLockIconImg = Ui<Image>("midLockIconImg", menu.midLockTrans);
+        menu.hightLockIconImg = Ui<Image>("hightLockIconImg", menu.hightLockTrans);
+        menu.midKillNumText = Ui<Text>("midKillNumText", menu.midLockTrans);
+        menu.hightKillNumText = Ui<Text>("hightKillNumText", menu.hightLockTrans);
         menu.unLock = Color.white;
         menu.Lock = new Color(0.5f, 0.5f, 0.5f, 1f);
         ToggleGroup tanks = m.gameObject.AddComponent<ToggleGroup>();
@@ -60,6 +64,7 @@ public static class Scenes
         Transform s = skills.transform;
         ToggleGroup skillGroup = s.gameObject.AddComponent<ToggleGroup>();
         skills.OpenSkillUpgradeUIBTN = Btn("OpenSkillUpgradeUIBTN", m);
+        skills.redImg = Ui<Image>("redImg", skills.OpenSkillUpgradeUIBTN.transform);
         skills.JiaSuBTN = Tog("JiaSuBTN", s, skillGroup);
         skills.HuDunBTN = Tog("HuDunBTN", s, skillGroup);
         skills.ChongFengBTN = Tog("ChongFengBTN", s, skillGroup);
@@ -75,6 +80,7 @@ public static class Scenes
 
         AchievementCtrl achievements = Panel<AchievementCtrl>("AchievementCtrl");
         achievements.openBtn = Btn("openBtn", m);
+        achievements.pointImage = Ui<Image>("pointImage", achievements.openBtn.transform);
         achievements.Content = Ui<RectTransform>("Content", achievements.transform);
         achievements.Prefab = Resources.Load<GameObject>("AchievementAward").GetComponent<RectTransform>();
         achievements.TankIcon = Enumerable.Range(0, 28).Select(i => Resources.Load<Sprite>(((i / 7 + 1) * 1000 + i % 7 + 1).ToString())).ToList();

@@ -156,6 +156,10 @@ public class MenuTests
         Assert.True(EngineHost.Tap("midModleBTN"));
         EngineHost.Frame();
         Assert.True(GlobalPersistanceData.Instance.MidModleUnLock);
+        Assert.Null(Game.Find<Text>("midKillNumText"));
+        Game.Restart();
+        Assert.Null(Game.Find<Image>("midLockIconImg"));
+        Assert.Equal("50/150", Text("hightKillNumText"));
         Assert.NotNull(Game.Find<MainMenuUICtrl>("MainMenuUICtrl"));
 
         EngineHost.Tap("midModleBTN");
@@ -163,6 +167,18 @@ public class MenuTests
         Assert.Equal(GlobalPersistanceData.GameMode.MidLevel, Game.Find<TankInitCtrl>("TankInitCtrl").gameModle);
         Assert.Equal(GlobalPersistanceData.GameMode.MidLevel, GlobalPersistanceData.CurrentGameMode);
         Assert.True(ES2.Exists("Joinendlesstime"));
+    }
+
+    [Fact]
+    public void TheLobbyBadgesShowAWaitingRewardAndAnAffordableUpgrade()
+    {
+        Game.Boot();
+        Assert.DoesNotContain(EngineHost.Show(), l => l.StartsWith("pointImage") || l.StartsWith("redImg"));
+        MyAchievementData.AddMyShootShellCount(100);
+        GlobalPersistanceData.AddCoin(500);
+        Game.Restart();
+        Assert.Contains("pointImage: ", EngineHost.Show());
+        Assert.Contains("redImg: ", EngineHost.Show());
     }
 
     [Fact]
