@@ -101,7 +101,22 @@ public static class Scenes
         MusicCtrl music = Add<MusicCtrl>("MusicCtrl");
         music.masterAudio = Resources.Load<GameObject>("MasterAudio");
         music.playListCtrl = Resources.Load<GameObject>("PlaylistController");
-        Add<AdMgr>("AdMgr");
+        // AdMgr keeps itself and its child, the settlement's native ad, alive across scene loads.
+        NativeAd ad = Ui<NativeAd>("NativeAd", Add<AdMgr>("AdMgr").transform);
+        Transform wrap = Ui<RectTransform>("NativeAdWrapGo", ad.transform);
+        ad.NativeAdWrapGo = wrap.gameObject;
+        ad.RestartBtn = Btn("RestartBtn", wrap);
+        Transform online = Ui<RectTransform>("OnLineAdWrapGo", wrap);
+        ad.OnLineAdWrapGo = online.gameObject;
+        ad.AdTitle = Ui<Text>("AdTitle", online);
+        ad.AdDesc = Ui<Text>("AdDesc", online);
+        ad.AdAction = Ui<Text>("AdAction", online);
+        ad.CoverImage = Ui<Image>("CoverImage", online);
+        ad.IconImage = Ui<Image>("IconImage", online);
+        ad.AdActionBtn = Btn("AdActionBtn", online);
+        ad.LocalAdWrapGo = Ui<RectTransform>("LocalAdWrapGo", wrap).gameObject;
+        ad.LocalAdBtn = Btn("LocalAdBtn", ad.LocalAdWrapGo.transform).gameObject;
+        ad.NativeAdWrapGo.SetActive(false);
         Add<Purchaser>("Purchaser");
         Add<RemoteConfig>("RemoteConfig");
     }
@@ -163,22 +178,6 @@ public static class Scenes
         AchievementGameCtrl toast = Ui<AchievementGameCtrl>("AchievementGameCtrl", h);
         toast.iconSprits = new[] { "一共发射炮弹", "使用不同的皮肤游戏", "击杀坦克总数", "单局杀人数", "游戏局数", "积累金币", "连续登录" }.Select(k => Resources.Load<Sprite>(k)).ToList();
         toast.StartsImages = Images("Start", 3, toast.transform);
-
-        NativeAd ad = Ui<NativeAd>("NativeAd");
-        Transform wrap = Ui<RectTransform>("NativeAdWrapGo", ad.transform);
-        ad.NativeAdWrapGo = wrap.gameObject;
-        ad.RestartBtn = Btn("RestartBtn", wrap);
-        Transform online = Ui<RectTransform>("OnLineAdWrapGo", wrap);
-        ad.OnLineAdWrapGo = online.gameObject;
-        ad.AdTitle = Ui<Text>("AdTitle", online);
-        ad.AdDesc = Ui<Text>("AdDesc", online);
-        ad.AdAction = Ui<Text>("AdAction", online);
-        ad.CoverImage = Ui<Image>("CoverImage", online);
-        ad.IconImage = Ui<Image>("IconImage", online);
-        ad.AdActionBtn = Btn("AdActionBtn", online);
-        ad.LocalAdWrapGo = Ui<RectTransform>("LocalAdWrapGo", wrap).gameObject;
-        ad.LocalAdBtn = Btn("LocalAdBtn", ad.LocalAdWrapGo.transform).gameObject;
-        ad.NativeAdWrapGo.SetActive(false);
 
         Add<CFXListCtrl>("CFXListCtrl");
         Add<ManualLockCtrl>("ManualLockCtrl");

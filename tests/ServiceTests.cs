@@ -43,6 +43,23 @@ public class ServiceTests
     }
 
     [Fact]
+    public void TheSettlementShowsTheNativeAdLoadedWhenTheMatchBegan()
+    {
+        Game.Match();
+        GlobalPersistanceData.IsRate = true;
+        Game.Hurt(Game.Tank(MyInfoData.ID), 1000, Game.Tank(100));
+        EngineHost.Frames(60);
+        Assert.True(EngineHost.Tap("ClickToContinueBTN"));
+        EngineHost.Frame();
+        Assert.Equal("Sample ad", Game.Find<UnityEngine.UI.Text>("AdTitle").text);
+        Assert.Null(Game.Find<Transform>("LocalAdWrapGo"));
+
+        Assert.True(EngineHost.Tap("RestartBTN"));
+        EngineHost.Frames(40);
+        Assert.Null(Game.Find<Transform>("NativeAdWrapGo"));
+    }
+
+    [Fact]
     public void J31_RemoteConfigTakesTheServersValues()
     {
         Game.Boot();
