@@ -216,13 +216,16 @@ public static class Scenes
 
     static Button Btn(string name, Transform parent)
     {
-        return Ui<Image>(name, parent).gameObject.AddComponent<Button>();
+        Button b = Ui<Image>(name, parent).gameObject.AddComponent<Button>();
+        b.gameObject.AddComponent<UIAudio>();
+        return b;
     }
 
     static Toggle Tog(string name, Transform parent, ToggleGroup group)
     {
         Toggle t = Ui<Image>(name, parent).gameObject.AddComponent<Toggle>();
         t.group = group;
+        t.gameObject.AddComponent<UIAudio>();
         return t;
     }
 

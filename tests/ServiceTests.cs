@@ -43,6 +43,15 @@ public class ServiceTests
     }
 
     [Fact]
+    public void ATapOnAMenuOrHudButtonPlaysTheTapSound()
+    {
+        Game.Boot();
+        Assert.Contains("PlayClipAtPoint TapAudio", Log(() => EngineHost.Tap("LimitModeBTN")));
+        EngineHost.Frames(30);
+        Assert.Contains("PlayClipAtPoint TapAudio", Log(() => EngineHost.Tap("SkillBTN")));
+    }
+
+    [Fact]
     public void TheSettlementShowsTheNativeAdLoadedWhenTheMatchBegan()
     {
         Game.Match();

@@ -377,6 +377,8 @@ namespace UnityEngine
             {
                 Component existing = owner.GetComponent(t);
                 if ((object)existing != null || t.IsAbstract) return existing;
+                // On a Button's or Toggle's object such a field names that control (UIAudio's BTN, TOG): the other kind stays empty.
+                if (typeof(UI.Selectable).IsAssignableFrom(t) && (object)owner.GetComponent(typeof(UI.Selectable)) != null) return null;
                 GameObject child = new GameObject(name);
                 child.m_Transform.SetParent(owner.transform, false);
                 child.layer = owner.gameObject.layer;
