@@ -53,8 +53,8 @@ public class FireSystem : ReactiveSystem<InputEntity>
 /// <summary>
 /// The tap shot: a tank whose LockFire was set by a manual lock (ManualLockCast/NullSystem) turns
 /// its turret toward LockFire.position and fires once its FireTime has run out, and FireTime
-/// restarts at the attack speed. FireTime counts down
-/// in seconds from the 1 s CreateTankViewSystem gives it.
+/// restarts at the attack speed. FireTime counts down in seconds from the 1 s CreateTankViewSystem
+/// gives it.
 /// </summary>
 public class ForceShootInputSystem : IExecuteSystem
 {
