@@ -70,6 +70,20 @@ public class MatchTests
         EngineHost.Frames(10);
         Vector3 c = player.position.position;
         Assert.True(Mathf.Abs(c.x - b.x) < 0.5f && c.z > b.z, b + " " + c);
+
+        // Keys up to the north wall, then the stick into it and away from it.
+        ETCInput.SetJoystick("Move", Vector2.zero);
+        EngineHost.SetKey(KeyCode.W, true);
+        EngineHost.Frames(250);
+        EngineHost.SetKey(KeyCode.W, false);
+        EngineHost.Frames(2);
+        Vector3 d = player.position.position;
+        ETCInput.SetJoystick("Move", new Vector2(0, 1));
+        EngineHost.Frames(60);
+        Assert.True(player.position.position.z < 50, d + " " + player.position.position);
+        ETCInput.SetJoystick("Move", new Vector2(0, -1));
+        EngineHost.Frames(20);
+        Assert.True(player.position.position.z < d.z - 1, d + " " + player.position.position);
     }
 
     [Fact]

@@ -45,7 +45,8 @@ namespace UnityEngine
         }
     }
 
-    // Acts as a sphere of its radius at its centre; Move stops just short of the first solid collider in the way.
+    // Acts as a sphere of its radius at its centre; Move stops just short of the first solid collider in the way,
+    // and does not move into one it already touches.
     public class CharacterController : Collider
     {
         const float Skin = 0.01f;
@@ -67,8 +68,17 @@ namespace UnityEngine
             RaycastHit hit;
             foreach (Collider o in Physics.Live(-1))
             {
-                // Colliders already touching at the start are passed through, so the controller can leave them.
-                if (o == this || o.isTrigger || Physics.Touch(o, c, r)) continue;
+                if (o == this || o.isTrigger) continue;
+                // A collider already touched at the start is passed only by a move that leads out of it,
+                // or when it holds the centre (as a tank's own body holds its mover's).
+                if (Physics.Touch(o, c, r))
+                {
+                    Vector3 away = c - (o.r >= 0f ? o.c : Physics.Clamp(c, o.c - o.half, o.c + o.half));
+                    if ((o.r >= 0f && away.magnitude < o.r) || Vector3.Dot(dir, away) >= 0f) continue;
+                    best = 0f;
+                    blocked = true;
+                    break;
+                }
                 if (Physics.Sweep(o, c, dir, r, out hit) && hit.distance < best + Skin)
                 {
                     best = hit.distance;

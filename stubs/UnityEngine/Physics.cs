@@ -271,7 +271,7 @@ namespace UnityEngine
 
         static Vector3 Axis(int i, float s) { return new Vector3(i == 0 ? s : 0f, i == 1 ? s : 0f, i == 2 ? s : 0f); }
 
-        static Vector3 Clamp(Vector3 p, Vector3 min, Vector3 max) { return Max(min, Min(p, max)); }
+        internal static Vector3 Clamp(Vector3 p, Vector3 min, Vector3 max) { return Max(min, Min(p, max)); }
 
         static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 
