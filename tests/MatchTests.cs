@@ -251,6 +251,28 @@ public class MatchTests
         GameEntity[] mines = Game.All(GameMatcher.Mine).Where(m => m.iD.ID == player.iD.ID).ToArray();
         Assert.Equal(int.Parse(MyInfoData.getPropsModleMine("num1").Count), mines.Length);
         Assert.All(mines, m => Assert.True(Vector3.Distance(m.position.position, player.position.position) < 1));
+
+        // Brambles: the holder takes half a hit, the attacker 0.3 of it.
+        Game.Place(player, items.First(i => i.propsModleType == PropsModleType.Brambles).transform.position);
+        EngineHost.Frames(5);
+        EngineHost.Tap("PropBTN");
+        EngineHost.Frames(2);
+        GameEntity ai = Game.Tank(100);
+        player.isInvincible = ai.isInvincible = false;
+        float health = player.currentHealth.currentHealth, aiHealth = ai.currentHealth.currentHealth;
+        Game.Hurt(player, 20, ai);
+        EngineHost.Frames(2);
+        Assert.Equal(health - 10, player.currentHealth.currentHealth, 3);
+        Assert.Equal(aiHealth - 6, ai.currentHealth.currentHealth, 3);
+
+        // Grass: the laid grass hides the tank that stays still until it runs out.
+        Game.Place(player, items.First(i => i.propsModleType == PropsModleType.Grass).transform.position);
+        EngineHost.Frames(5);
+        EngineHost.Tap("PropBTN");
+        EngineHost.Frames(5);
+        Assert.NotEqual(0, player.inGrass.id);
+        EngineHost.Frames((int)(float.Parse(MyInfoData.getPropsModleGrass("num1").HoldOnTime) * FPSCtrl.FPS) + 10);
+        Assert.Equal(0, player.inGrass.id);
     }
 
     static float[] Stats(GameEntity t)
