@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -16,5 +17,15 @@ public class StartTests
         Assert.NotNull(player);
         Assert.True(player.hasGameObject);
         Assert.True(Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.AI)).GetEntities().Length > 0);
+    }
+
+    [Fact]
+    public void TheConfigNumbersReadTheSameUnderACommaDecimalLanguage()
+    {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID);
+        Assert.Equal(120f, player.health.Health, 3);
+        Assert.Equal(24f, player.attack.attack, 3);
     }
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 
@@ -60,6 +61,8 @@ namespace UnityEngine
 
         public static void Boot(int index)
         {
+            // The game reads and writes its numbers with a point, as a Unity player does whatever the device's language.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             Reset();
             LoadSceneNow(index);
         }
