@@ -73,7 +73,7 @@ namespace UnityEngine
                 // or when it holds the centre (as a tank's own body holds its mover's).
                 if (Physics.Touch(o, c, r))
                 {
-                    Vector3 away = c - (o.r >= 0f ? o.c : Physics.Clamp(c, o.c - o.half, o.c + o.half));
+                    Vector3 away = c - Physics.Nearest(o, c);
                     if ((o.r >= 0f && away.magnitude < o.r) || Vector3.Dot(dir, away) >= 0f) continue;
                     best = 0f;
                     blocked = true;

@@ -151,8 +151,13 @@ namespace UnityEngine
 
         internal static bool Touch(Collider c, Vector3 p, float r)
         {
-            if (c.r >= 0f) return (p - c.c).magnitude <= c.r + r;
-            return (p - Clamp(p, c.c - c.half, c.c + c.half)).magnitude <= r;
+            return (p - Nearest(c, p)).magnitude <= Math.Max(c.r, 0f) + r;
+        }
+
+        // A sphere's centre, or the point of a box nearest p.
+        internal static Vector3 Nearest(Collider c, Vector3 p)
+        {
+            return c.r >= 0f ? c.c : Clamp(p, c.c - c.half, c.c + c.half);
         }
 
         // Overlap of two shapes, with a contact point and the normal pointing from b toward a.
@@ -271,7 +276,7 @@ namespace UnityEngine
 
         static Vector3 Axis(int i, float s) { return new Vector3(i == 0 ? s : 0f, i == 1 ? s : 0f, i == 2 ? s : 0f); }
 
-        internal static Vector3 Clamp(Vector3 p, Vector3 min, Vector3 max) { return Max(min, Min(p, max)); }
+        static Vector3 Clamp(Vector3 p, Vector3 min, Vector3 max) { return Max(min, Min(p, max)); }
 
         static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 
