@@ -184,7 +184,7 @@ public class GameCtrl :  MonoBehaviour {
 			tank.ReplaceExp (int.Parse (ld.Exp));//经验
 			tank.ReplaceHealth (float.Parse (ld.Health) * float.Parse (tsc.Health));//血条
 			// Alive at once: a heal queued before waitSetTankInfo must not add to the killing blow.
-			tank.ReplaceCurrentHealth (float.Parse (ld.Health));
+			tank.ReplaceCurrentHealth (tank.health.Health);
 			tank.ReplaceAttack (float.Parse (ld.Attack) * float.Parse (tsc.Attack));//攻击
 			tank.ReplaceExtraSpeed (0f,float.Parse (ld.MoveSpeed) * float.Parse (tsc.MoveSpeed),1f);//速度
 			tank.ReplaceMoreAttackSpeed (float.Parse (ld.AttackSpeed) * float.Parse (tsc.AttackSpeed),0f);//攻速
@@ -232,7 +232,7 @@ public class GameCtrl :  MonoBehaviour {
 		yield return null;
 		yield return null;
 		tank.ReplaceCurrentExp (exp);
-		tank.ReplaceCurrentHealth (int.Parse (MyInfoData.getLevelData (0).Health));
+		tank.ReplaceCurrentHealth (tank.health.Health);
 	}
 
 	/// <summary>

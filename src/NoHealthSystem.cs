@@ -119,7 +119,7 @@ public class NoHealthSystem : ReactiveSystem<GameEntity>
         // Level and exp overwrite the reset level 1 only after all stats are set.
         tank.ReplaceLevel(_level);
         tank.ReplaceCurrentExp(_exp);
-        tank.ReplaceCurrentHealth(int.Parse(MyInfoData.getLevelData(0).Health));
+        tank.ReplaceCurrentHealth(tank.health.Health);
     }
 
     /// <summary>

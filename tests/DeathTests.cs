@@ -86,7 +86,7 @@ public class DeathTests
         Assert.False(player.noHealth.noHealth);
         Assert.Equal(4, player.level.Level);
         Assert.Equal(health, player.health.Health);
-        Assert.True(player.currentHealth.currentHealth > 0);
+        Assert.Equal(health, player.currentHealth.currentHealth, 3);
         Assert.True(player.isInvincible);
         Assert.True(Game.Find<TankUICtrl>("TankUICtrl").BagPanel.gameObject.activeSelf);
         ReviveBuffConfigure buff = MyInfoData.getReviveBuffConfigure("num1");

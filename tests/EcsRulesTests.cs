@@ -117,7 +117,7 @@ public class EcsRulesTests
         TankSkinConfigure skin = MyInfoData.getTankSkinConfigure(ai.tankSkinID.tankSkinID);
         Assert.Equal(float.Parse(MyInfoData.getLevelData(2).Health) * float.Parse(skin.Health), ai.health.Health, 3);
         Assert.Equal(float.Parse(MyInfoData.getLevelData(2).Attack) * float.Parse(skin.Attack), ai.attack.attack, 3);
-        Assert.True(ai.currentHealth.currentHealth > 0);
+        Assert.Equal(ai.health.Health, ai.currentHealth.currentHealth, 3);
         Assert.True(ai.isInvincible);
         Assert.NotEqual(at, ai.position.position);
         Assert.Equal(1, killer.score.score);
