@@ -15,6 +15,7 @@ public class UpSkillCtrl: UIBase
 
     private int myLevel;
     private int currentSkillLevel;
+    private bool waitCelect;
 
     private float mTime;
 
@@ -127,9 +128,9 @@ public class UpSkillCtrl: UIBase
 
             myLevel = entity.level.Level;
 
-            // Offers a choice only when exactly one level is unclaimed. If several levels arrive
-            // at once, waitCelectSkillEvent offers the rest one by one after each choice.
-            if (currentSkillLevel == myLevel - 1)
+            // Offers a choice only when exactly one level is unclaimed and no choice is being
+            // closed. Otherwise waitCelectSkillEvent offers the rest one by one after each choice.
+            if (currentSkillLevel == myLevel - 1 && !waitCelect)
             {
                 UpSkillLevelView(myLevel);
             }
@@ -189,11 +190,13 @@ public class UpSkillCtrl: UIBase
     /// </summary>
     private IEnumerator waitCelectSkillEvent()
     {
+        waitCelect = true;
         yield return new WaitForSeconds(0.2f);
         
         Hide();
         
         yield return new WaitForSeconds(1f);
+        waitCelect = false;
 
         if (myLevel - currentSkillLevel >= 1)
             UpSkillLevelView(currentSkillLevel + 1);

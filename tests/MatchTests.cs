@@ -301,7 +301,8 @@ public class MatchTests
 
         player.ReplaceCurrentExp(player.exp.Exp - 1);
         Game.Place(player, Game.All(GameMatcher.PropExp, GameMatcher.GameObject)[0].position.position);
-        EngineHost.Frames(30);
+        // Reached while the first choice closes, level 2 is offered once that choice's wait is over.
+        EngineHost.Frames(60);
         Assert.Equal(2, player.level.Level);
         stats = Stats(player);
         Choose();
