@@ -142,8 +142,8 @@ public static class Scenes
         box.center = new Vector3(0, -0.5f, 0);
         box.size = new Vector3(120, 1, 120);
 
-        // CameraCtrl moves the rig and shakes child 0, the main camera. Its follow offset assumes the rig starts
-        // above the origin, looking down at the ground; WorldDirection needs an orthographic camera.
+        // CameraCtrl moves the rig and shakes child 0, the main camera. The rig starts above the origin, looking
+        // down at the ground; WorldDirection needs an orthographic camera.
         CameraCtrl rig = Add<CameraCtrl>("CameraCtrl");
         rig.transform.position = new Vector3(0, 25, 0);
         rig.transform.rotation = Quaternion.Euler(55, 0, 0);

@@ -87,7 +87,7 @@ public class CameraCtrl : MonoBehaviour {
             // Unit vector from the tank to the camera. moveY and upSkillmoveY slide along it, so
             // zooming stays on the same line of sight.
             moveYDirection = (transform.position - entity.position.position).normalized;
-            v -= entity.position.position;
+            v = transform.position - entity.position.position;
             Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.Position))
                    .OnEntityAdded -= addPosition;
         }

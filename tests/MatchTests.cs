@@ -44,8 +44,13 @@ public class MatchTests
     [Fact]
     public void J16_JoystickAndKeysMoveThePlayersTankAndTheCameraFollows()
     {
-        Game.Match();
+        // The camera rig starts off the origin: it still follows straight above the tank's x.
+        Game.Boot();
+        EngineHost.SceneBuilder = i => { Scenes.Build(i); if (i == 1) Game.Find<CameraCtrl>("CameraCtrl").transform.position = new Vector3(10, 25, 0); };
+        Assert.True(EngineHost.Tap("LimitModeBTN"));
+        EngineHost.Frames(30);
         GameEntity player = Game.Tank(MyInfoData.ID);
+        Transform rig = Game.Find<CameraCtrl>("CameraCtrl").transform;
 
         ETCInput.SetJoystick("Move", new Vector2(1, 0));
         EngineHost.Frames(30);
@@ -56,6 +61,8 @@ public class MatchTests
         Assert.Equal(0, player.currentSpeed.currentSpeed);
         Assert.Equal(a, player.gameObject.gameObject.transform.position);
         Assert.Equal(a, Game.All(GameMatcher.Camera)[0].position.position);
+        EngineHost.Frames(30);
+        Assert.Equal(a.x, rig.position.x, 1);
 
         EngineHost.SetKey(KeyCode.D, true);
         EngineHost.Frames(30);
