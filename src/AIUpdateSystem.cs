@@ -116,7 +116,7 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                     colls = Physics.OverlapSphere(ai.position.position, ai.aIConfigure.area, LayerCtrl.instance.TankMask | LayerCtrl.instance.PropMask);
                     // Dictionary.Add throws on a repeated key, so each entity may be added only
                     // once per scan.
-                    foreach (var item in colls)
+                    foreach (var item in colls.OrderBy(c => c.gameObject.layer != LayerCtrl.instance.TankLayer))
                     {
                         if (item.gameObject.layer == LayerCtrl.instance.TankLayer && item.gameObject.HasEntity() && item.gameObject.GetEntity().iD.ID != ai.iD.ID)
                         {
@@ -210,8 +210,8 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                         {
                             if (item.gameObject.GetEntity().isPropBlood)
                             {
-                                // Counts only rivals already handled earlier in this collider
-                                // loop, so whether the 80% rule applies depends on collider order.
+                                // Tanks come first in the collider loop, so every rival in range
+                                // is counted before the 80% rule is applied.
                                 if (ai.currentHealth.currentHealth <= ai.aIConfigure.bloodValue || ((tankEscape.Count + tankFollow.Count + tankAttack.Count) <= 0 && ai.currentHealth.currentHealth / ai.health.Health <= 0.8f))
                                 {
                                     distance = Vector3.Distance(ai.position.position, item.gameObject.GetEntity().position.position);
@@ -392,7 +392,7 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                             // units, so a shell 12 units away qualifies.
                             if ((item.Key.currentSpeed.currentSpeed / FPSCtrl.FPS * ai.aIConfigure.tick) < item.Value)
                             {
-                                Vector3 a = item.Key.rotation.rotation.eulerAngles;
+                                Vector3 a = item.Key.rotation.rotation * Vector3.forward;
                                 Vector3 b = (ai.position.position - item.Key.position.position).normalized;
                                 if (Vector3.Angle(a, b) < 10)
                                 {

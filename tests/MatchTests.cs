@@ -336,4 +336,19 @@ public class MatchTests
         Assert.True(player.currentHealth.currentHealth < health);
         Assert.Equal(hunter.iD.ID, player.hurtByWho.id);
     }
+
+    [Fact]
+    public void J23_AnAiWithShieldRaisesItAgainstAShellComingAtIt()
+    {
+        Game.Match();
+        GameEntity player = Game.Tank(MyInfoData.ID), ai = Game.Tank(301);
+        Game.Place(player, new Vector3(-40, 0, -40));
+        Game.Place(ai, new Vector3(-26, 0, -40));
+        ai.ReplaceSkillType(SkillTypeEnum.Shield);
+        EngineHost.Frames(10);
+        Assert.False(ai.hasDamDown);
+        Game.Fire();
+        EngineHost.Frames(15);
+        Assert.True(ai.hasDamDown);
+    }
 }
