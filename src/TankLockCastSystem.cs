@@ -144,7 +144,7 @@ public class TankLockCastSystem : IExecuteSystem
             {
                 return;
             }
-            // A dead local tank drops its target and firing state and forgets the shown marker;
+            // A dead local tank drops its target and firing state and hides and forgets the shown marker;
             // the loop below still runs for the other tanks.
             if(tank.hasNoHealth && tank.noHealth.noHealth)
             {
@@ -158,6 +158,7 @@ public class TankLockCastSystem : IExecuteSystem
                 }
                 if (now != null)
                 {
+                    HideLineRender(tank);
                     now = null;
                 }
             }
@@ -340,7 +341,7 @@ public class TankLockCastSystem : IExecuteSystem
                  {
                     if (collider.gameObject.layer != LayerCtrl.instance.TankLayer ||  !collider.gameObject.HasEntity() || !collider.gameObject.GetEntity().hasID || !collider.gameObject.GetEntity().hasRender)
                     {
-                        return;
+                        continue;
                     }
                     // A candidate must be another tank (different ID) that is currently rendered,
                     // so tanks hidden in other grass are not locked.
@@ -370,7 +371,7 @@ public class TankLockCastSystem : IExecuteSystem
                  {
                     if (collider.gameObject.layer != LayerCtrl.instance.TankLayer ||  !collider.gameObject.HasEntity() || !collider.gameObject.GetEntity().hasID || !collider.gameObject.GetEntity().hasRender)
                     {
-                        return;
+                        continue;
                     }
                     if(collider.gameObject.layer == LayerCtrl.instance.TankLayer && collider.gameObject.GetEntity().iD.ID != tank.iD.ID && collider.gameObject.GetEntity().render.isRender)
                      {

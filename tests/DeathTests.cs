@@ -49,8 +49,14 @@ public class DeathTests
     {
         Game.Match();
         GameEntity player = Game.Tank(MyInfoData.ID), killer = Game.Tank(100);
+        Game.Place(player, new Vector3(-40, 0, -40));
+        Game.Place(killer, new Vector3(-40, 0, -30));
+        EngineHost.Frames(40);
+        GameObject marker = killer.gameObject.gameObject.GetComponent<TankCtrl>().LockRender;
+        Assert.True(marker.activeSelf);
         int coins = GlobalPersistanceData.GetCoinCount(), games = MyAchievementData.Instance.MyGameCount.Value;
         PlayerDiedUICtrl ui = Die();
+        Assert.False(marker.activeSelf);
         Assert.NotNull(ui);
         Assert.False(GameCtrl.instance.running);
         Assert.True(player.noHealth.noHealth);
