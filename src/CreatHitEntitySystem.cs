@@ -24,7 +24,7 @@ public class CreatHitEntitySystem : ReactiveSystem<GameEntity> {
         {
             if(!item.hasCreatHit)
             {
-                return;
+                continue;
             }
             other = item.creatHit.other;
             // Non-elastic piercing shells react only to tanks and wood, so scene objects do not
