@@ -49,8 +49,10 @@ public class CFXListCtrl : MonoBehaviour {
                 for (int j = i + 1; j < cfxList.Count; j++) {
                     // Of two effects less than 1 unit apart, the lighter one is removed. On equal
                     // weight, the one at index1 is removed.
+                    // After a removal the comparisons for index i start again, as the list has shifted.
                     if (Vector3.Distance(cfxList[i].position, cfxList[j].position) < 1f) {
                         calculateWeightAndMove(cfxList, i, j);
+                        j = i;
                     }
                 }
             }

@@ -77,7 +77,7 @@ public class MineCtrl : MonoBehaviour
 					}
 
 					UpdateHealthObject uho = new UpdateHealthObject ();
-					uho.attackID = tankEntity.iD.ID;
+					uho.attackID = gameObject.GetEntity ().iD.ID;
 					uho.updateType = UpdateHealthType.mine;
 					if (tankEntity.hasDamDown) {
 						// Example: hurtValue 40 and damDown 0.5 give -20 health.

@@ -103,7 +103,7 @@ public class PropModleBaseCtrl : MonoBehaviour {
                     targetPos.x = tank.position.position.x;  //实时改变道具的目标位置
                     targetPos.z = tank.position.position.z;
 
-                    transform.position = Vector3.Lerp(transform.position, tank.position.position, 0.15f * FPSCtrl.lerpValue);
+                    transform.position = Vector3.Lerp(transform.position, targetPos, 0.15f * FPSCtrl.lerpValue);
                     yield return null;
 
                 }

@@ -25,7 +25,7 @@ public class ShellElasticSystem : ReactiveSystem<GameEntity>
         foreach (var entity in entities)
         {       
             ray = new Ray(entity.position.position, entity.gameObject.gameObject.transform.forward);
-            if (Physics.Raycast(ray, out hit, LayerCtrl.instance.SceneLayer))
+            if (Physics.Raycast(ray, out hit, Mathf.Infinity, LayerCtrl.instance.SceneMask))
             {
                 incomingVec = hit.point - entity.position.position;
                 reflectVec = Vector3.Reflect(incomingVec, hit.normal);

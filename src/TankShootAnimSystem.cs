@@ -22,8 +22,8 @@ public class TankShootAnimSystem : ReactiveSystem<GameEntity>
         {
             Debug.LogError(4234);
             Transform bagPos = item.gameObject.gameObject.GetComponent<TankCtrl>().ShellTransform;
-            // Rotates to the ShellTransform angles tilted by -20 degrees on X, over 0.2 seconds.
-            item.gameObject.gameObject.transform.DOLocalRotate(bagPos.eulerAngles + new Vector3(-20f, 0f, 0f), 0.2f,RotateMode.Fast);
+            // Rotates to the ShellTransform angles tilted by -20 degrees on X over 0.2 seconds, then back.
+            item.gameObject.gameObject.transform.DOLocalRotate(bagPos.eulerAngles + new Vector3(-20f, 0f, 0f), 0.2f,RotateMode.Fast).SetLoops(2, LoopType.Yoyo);
            
         }
     }

@@ -124,8 +124,8 @@ public class VelocitySystem : IExecuteSystem
         }
         item.ReplaceRotation(item.rotation.rotation *
                               Quaternion.Euler(0f, Mathf.Clamp(value, -angle, angle), 0f));
-        // The step reads transform.forward as LookAt above set it. The yaw offset exists only in
-        // the Rotation component.
+        // ShellCtrl copies each Rotation onto the shell's transform as it is replaced, so the step
+        // along transform.forward carries the yaw offset.
         item.ReplacePosition(
             selfPos + item.gameObject.gameObject.transform.forward *
             (item.currentSpeed.currentSpeed * (1f / FPSCtrl.FPS)));
