@@ -20,6 +20,9 @@ public class GlobalPersistanceData : MonoBehaviour
             if (_instance == null)
             {
                 var go = new GameObject("GlobalPersistanceData");
+                // Kept across scene loads, so Init runs once and the static properties keep their
+                // subscribers.
+                DontDestroyOnLoad(go);
                 // _instance is assigned before Init runs, so the Instance reads inside Init get
                 // this object instead of creating another one.
                 _instance = go.AddComponent<GlobalPersistanceData>();

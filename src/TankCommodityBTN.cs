@@ -24,7 +24,7 @@ public class TankCommodityBTN :MonoBehaviour
 		GlobalPersistanceData.GetTankCommodity (TankID).Owned.Subscribe (x => 
 		{
             SetLocker(x);
-        });
+        }).AddTo(this);
 		
 		ThisToggle.onValueChanged.AddListener((bool value) => 
 		{
@@ -41,7 +41,7 @@ public class TankCommodityBTN :MonoBehaviour
             {
                ThisToggle.isOn=true;
             }
-        });
+        }).AddTo(this);
 		
 	}
 	/// <summary>

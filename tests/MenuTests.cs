@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using DarkTonic.MasterAudio;
+using UniRx;
 using Xunit;
 
 public class MenuTests
@@ -73,6 +74,21 @@ public class MenuTests
         Game.Restart();
         Assert.Equal("1001", Text("TankID"));
         Assert.True(Game.Find<Toggle>("Tank1001").isOn);
+
+        // Back from a match: a subscriber from before still hears the current tank, and the old
+        // menu's destroyed buttons hear nothing.
+        TankCommodityBTN old = Game.Find<TankCommodityBTN>("Tank1002");
+        int current = 0;
+        GlobalPersistanceData.MyCurrentTankID.Subscribe(x => current = x);
+        EngineHost.Tap("LimitModeBTN");
+        EngineHost.Frames(30);
+        GameEvent.evtGameOver.Invoke(GameOverOperationType.gotoMainUI);
+        EngineHost.Frames(10);
+        GlobalPersistanceData.UnlockTank(1002);
+        Assert.True(EngineHost.Tap("Tank1002"));
+        Assert.Equal(1002, current);
+        Assert.False(old.Unlock);
+        Assert.False(old.ThisToggle.isOn);
     }
 
     [Fact]

@@ -1,7 +1,9 @@
-// Stands in for UniRx's ReactiveProperty and the Subscribe/Where/SubscribeToText operators (working replacement).
+// Stands in for UniRx's ReactiveProperty, the Subscribe/Where/SubscribeToText operators and AddTo (working replacement).
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 using UnityEngine.UI;
+using UniRx.Triggers;
 
 namespace UniRx
 {
@@ -91,6 +93,36 @@ namespace UniRx
         public static IDisposable SubscribeToText<T>(this Text text, IObservable<T> source)
         {
             return source.Subscribe(x => text.text = x.ToString());
+        }
+    }
+
+    public static class DisposableExtensions
+    {
+        // Called as subscription.AddTo(this): disposed when the component's object is destroyed.
+        public static T AddTo<T>(this T disposable, Component gameObjectComponent) where T : IDisposable
+        {
+            ObservableDestroyTrigger trigger = gameObjectComponent.GetComponent<ObservableDestroyTrigger>();
+            if (trigger == null) trigger = gameObjectComponent.gameObject.AddComponent<ObservableDestroyTrigger>();
+            trigger.AddDisposableOnDestroy(disposable);
+            return disposable;
+        }
+    }
+}
+
+namespace UniRx.Triggers
+{
+    public class ObservableDestroyTrigger : MonoBehaviour
+    {
+        readonly List<IDisposable> disposables = new List<IDisposable>();
+
+        public void AddDisposableOnDestroy(IDisposable disposable)
+        {
+            disposables.Add(disposable);
+        }
+
+        void OnDestroy()
+        {
+            foreach (IDisposable d in disposables) d.Dispose();
         }
     }
 }
