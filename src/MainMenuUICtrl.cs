@@ -166,8 +166,8 @@ public class MainMenuUICtrl : MonoBehaviour
     }
     void Start()
     {
-        CoinCountText.SubscribeToText(GlobalPersistanceData.Instance.MyCoin);
-        GemCountText.SubscribeToText(GlobalPersistanceData.Instance.MyGem);
+        CoinCountText.SubscribeToText(GlobalPersistanceData.Instance.MyCoin).AddTo(this);
+        GemCountText.SubscribeToText(GlobalPersistanceData.Instance.MyGem).AddTo(this);
         updateBtnState();
         LeftTankBTN.onClick.AddListener(ShowLeftTank);
         RightTankBTN.onClick.AddListener(ShowRightTank);
@@ -284,7 +284,7 @@ public class MainMenuUICtrl : MonoBehaviour
             // Unity's object bool check skips the write once the input field has been destroyed.
             if (InputFieldUI)
                 InputFieldUI.text = x;
-        });
+        }).AddTo(this);
 
         InputFieldUI.onValueChanged.AddListener(delegate (string value)
         {

@@ -99,7 +99,7 @@ public class SkillUpgradeUICtrl : MonoBehaviour
                 {
 					SetSkillTextViewID( kvp.Value.SkillType, x);
                 }
-            );
+            ).AddTo(this);
 		}
 		DetectCurrentSkillLevelDisableBTN ();
 		GlobalPersistanceData.MyCurrentTankID.Subscribe(
@@ -110,7 +110,7 @@ public class SkillUpgradeUICtrl : MonoBehaviour
                 CurrentTankImage.sprite = Resources.Load<Sprite>("TankICON/"+ x);
                 CurrentTankImage.SetNativeSize();
             }
-        );
+        ).AddTo(this);
 
         OpenSkillUpgradeUIBTN.onClick.AddListener(()=>{
             
