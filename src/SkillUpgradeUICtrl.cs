@@ -111,6 +111,12 @@ public class SkillUpgradeUICtrl : MonoBehaviour
                 CurrentTankImage.SetNativeSize();
             }
         ).AddTo(this);
+		// The marker follows the coins too: it is checked again for every skill on each change,
+		// so spending coins elsewhere takes it off when no next level is affordable any more.
+		GlobalPersistanceData.Instance.MyCoin.Subscribe(x => {
+			redImg.gameObject.SetActive (false);
+			foreach(var kvp in GlobalPersistanceData.Instance.SkillDataDict) updateRedImg(kvp.Value.SkillType, kvp.Value.SkillLevel.Value);
+		}).AddTo(this);
 
         OpenSkillUpgradeUIBTN.onClick.AddListener(()=>{
             
@@ -241,7 +247,9 @@ public class SkillUpgradeUICtrl : MonoBehaviour
 
     public static void Hide()
     {
-        // Hides instantly with no fade, and stops the panel taking clicks.
+        // Hides instantly with no fade, and stops the panel taking clicks. A fade-in still running
+        // from Show is killed, so it doesn't raise alpha again.
+        Instance.GetComponent<CanvasGroup>().DOKill();
         Instance.GetComponent<CanvasGroup>().alpha = 0;
         Instance.GetComponent<CanvasGroup>().interactable = false;
         Instance.GetComponent<CanvasGroup>().blocksRaycasts = false;
@@ -334,7 +342,7 @@ public class SkillUpgradeUICtrl : MonoBehaviour
 			UpImage.transform.DOLocalMoveY(100,1).OnComplete(()=>{UpImage.transform.localPosition=new Vector3(111,94,0);});
 
 			// Cleared here. The subscriptions below turn the marker back on if coins still cover
-			// some skill's next level.
+			// some skill's next level; each hears its level once and is released at once.
 			redImg.gameObject.SetActive (false);
 
 			foreach(var kvp in GlobalPersistanceData.Instance.SkillDataDict)
@@ -344,17 +352,25 @@ public class SkillUpgradeUICtrl : MonoBehaviour
 					{
 						updateRedImg( kvp.Value.SkillType, x);
 					}
-				);
+				).Dispose();
 			}
         }else{
 			TokenNotEnoghUICtrl.TokenNotEnighShowWindow(CostType.Coin);
 		}
 	}
 
+	System.IDisposable maxLevelSubscription, belowMaxLevelSubscription;
+
 	void DetectCurrentSkillLevelDisableBTN(){
+		// Only the selected skill's level drives the button, so the pair made for the skill
+		// selected before is released first.
+		if (maxLevelSubscription != null) {
+			maxLevelSubscription.Dispose ();
+			belowMaxLevelSubscription.Dispose ();
+		}
 		// Exactly level 10 hides the upgrade button and cost display. Any level below 10 shows
 		// them again.
-		GlobalPersistanceData.Instance.SkillDataDict [CurrentSkillIndex].SkillLevel.Where (SkillLevel => SkillLevel == 10).Subscribe(
+		maxLevelSubscription = GlobalPersistanceData.Instance.SkillDataDict [CurrentSkillIndex].SkillLevel.Where (SkillLevel => SkillLevel == 10).Subscribe(
 			_=>
 		{
 			UpGradeBTN.interactable=false;
@@ -363,7 +379,7 @@ public class SkillUpgradeUICtrl : MonoBehaviour
 			LevelUpText.enabled=false;
 		});
 
-		GlobalPersistanceData.Instance.SkillDataDict [CurrentSkillIndex].SkillLevel.Where (SkillLevel => SkillLevel < 10).Subscribe(
+		belowMaxLevelSubscription = GlobalPersistanceData.Instance.SkillDataDict [CurrentSkillIndex].SkillLevel.Where (SkillLevel => SkillLevel < 10).Subscribe(
 			_=>
 		{
 			UpGradeBTN.interactable=true;
@@ -371,6 +387,12 @@ public class SkillUpgradeUICtrl : MonoBehaviour
 			LevelUpCostIcon.enabled=true;
 			LevelUpText.enabled=true;
 		});
+	}
+	void OnDestroy(){
+		if (maxLevelSubscription != null) {
+			maxLevelSubscription.Dispose ();
+			belowMaxLevelSubscription.Dispose ();
+		}
 	}
 	// Update is called once per frame
 	void Update () {
