@@ -179,15 +179,14 @@ public class PlayerDiedUICtrl : MonoBehaviour
             GA_Ctrl.ScreenReviveloaded(false);
         }
 
-        // Nothing disposes this subscription, so it can fire after the screen is destroyed; the
-        // Unity null check on the button covers that.
+        // Both subscriptions are released when the screen is destroyed.
         IAP_Ad.IsVideoADPlayable.Subscribe(x =>
         {
             if (WatchVideoBTN)
             {
                 WatchVideoBTN.gameObject.SetActive(x);
             }
-        });
+        }).AddTo(this);
 
         // Once revive is clicked or the interstitial has shown, later availability changes leave
         // the panels alone.
@@ -256,7 +255,7 @@ public class PlayerDiedUICtrl : MonoBehaviour
             GameCanvasGroupCtrl.instance.Hide();
 
 
-        });
+        }).AddTo(this);
         foreach (var item in this.GetComponentsInChildren<TextView>())
         {
             item.Init();
