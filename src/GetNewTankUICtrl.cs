@@ -78,9 +78,9 @@ public class GetNewTankUICtrl : MonoBehaviour
 
     void ShareRes(IShareResult result)
     {
-        // Only a share that wasn't cancelled can pay. ShareAward true means the reward is still
-        // unclaimed.
-        if (!result.Cancelled)
+        // Only a share that was neither cancelled nor failed can pay. ShareAward true means the
+        // reward is still unclaimed.
+        if (!result.Cancelled && string.IsNullOrEmpty(result.Error))
         {
             if (true != MyAchievementData.Instance.ShareAward.Value)
                 return;

@@ -440,9 +440,9 @@ public class PlayerDiedUICtrl : MonoBehaviour
     }
     private void ShareRes(IShareResult result)
     {
-        // Gems are given only when the share was not cancelled and the award flag is still set.
-        // Clearing the flag limits the 20 gems to one grant.
-        if (result.Cancelled == false)
+        // Gems are given only when the share was neither cancelled nor failed and the award flag
+        // is still set. Clearing the flag limits the 20 gems to one grant.
+        if (result.Cancelled == false && string.IsNullOrEmpty(result.Error))
         {
             if (MyAchievementData.Instance.ShareAward.Value)
             {

@@ -1,5 +1,5 @@
 // Stands in for the Facebook SDK for Unity's FB.ShareLink, IShareResult and FacebookDelegate (plain stand-in:
-// every share completes, not cancelled).
+// every share completes, not cancelled and with no error).
 using System;
 using UnityEngine;
 
@@ -10,11 +10,13 @@ namespace Facebook.Unity
     public interface IShareResult
     {
         bool Cancelled { get; }
+        string Error { get; }
     }
 
     class ShareResult : IShareResult
     {
         public bool Cancelled { get { return false; } }
+        public string Error { get { return null; } }
     }
 
     public static class FB
