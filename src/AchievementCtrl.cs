@@ -255,7 +255,7 @@ public class AchievementCtrl : MonoBehaviour
                     AchievementItems[i].StarsImages[y - 1].sprite = Start_Heigh;
                 }
 
-                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length; u++)
+                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length + 1; u++)
                 {
                     AchievementItems[i].StarsImages[u - 1].sprite = Start_Low;
                 }
@@ -401,7 +401,7 @@ public class AchievementCtrl : MonoBehaviour
                     AchievementItems[i].StarsImages[y - 1].sprite = Start_Heigh;
                 }
 
-                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length; u++)
+                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length + 1; u++)
                 {
                     AchievementItems[i].StarsImages[u - 1].sprite = Start_Low;
                 }
@@ -522,7 +522,7 @@ public class AchievementCtrl : MonoBehaviour
                     AchievementItems[i].StarsImages[y - 1].sprite = Start_Heigh;
                 }
 
-                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length; u++)
+                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length + 1; u++)
                 {
                     AchievementItems[i].StarsImages[u - 1].sprite = Start_Low;
                 }
@@ -642,7 +642,7 @@ public class AchievementCtrl : MonoBehaviour
                     AchievementItems[i].StarsImages[y - 1].sprite = Start_Heigh;
                 }
 
-                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length; u++)
+                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length + 1; u++)
                 {
                     AchievementItems[i].StarsImages[u - 1].sprite = Start_Low;
                 }
@@ -764,7 +764,7 @@ public class AchievementCtrl : MonoBehaviour
                     AchievementItems[i].StarsImages[y - 1].sprite = Start_Heigh;
                 }
 
-                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length; u++)
+                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length + 1; u++)
                 {
                     AchievementItems[i].StarsImages[u - 1].sprite = Start_Low;
                 }
@@ -884,7 +884,7 @@ public class AchievementCtrl : MonoBehaviour
                     AchievementItems[i].StarsImages[y - 1].sprite = Start_Heigh;
                 }
 
-                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length; u++)
+                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length + 1; u++)
                 {
                     AchievementItems[i].StarsImages[u - 1].sprite = Start_Low;
                 }
@@ -1004,7 +1004,7 @@ public class AchievementCtrl : MonoBehaviour
                     AchievementItems[i].StarsImages[y - 1].sprite = Start_Heigh;
                 }
 
-                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length; u++)
+                for (int u = hasPassedStarCount + 1; u < AchievementItems[i].StarsImages.Length + 1; u++)
                 {
                     AchievementItems[i].StarsImages[u - 1].sprite = Start_Low;
                 }
