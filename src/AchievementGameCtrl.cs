@@ -69,8 +69,9 @@ public class AchievementGameCtrl : MonoBehaviour {
     }
     public void PlayAnim() {
         // Cancels a pending Down from an earlier call, so a new banner is not sent back down
-        // early.
+        // early, and a slide still running from it, so it doesn't pull against the new one.
         StopAllCoroutines();
+        rect.DOKill();
         rect.anchoredPosition = Vector2.zero;
         StartCoroutine(Anim());
     }
