@@ -78,6 +78,7 @@ public class TextView : MonoBehaviour
           if(tx==null)
           {
               Debug.LogError(id+gameObject.name);
+              continue;
           }
           TextConfigDict.Add(id,tx);
         }
