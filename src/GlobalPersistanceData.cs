@@ -415,8 +415,7 @@ public class GlobalPersistanceData : MonoBehaviour
     }
 
     /// <summary>
-    /// Init calls this on every start with the system language, so a previously saved "Language"
-    /// value is replaced each launch.
+    /// The player's choice: saved under "Language", which Init reads back at the next start.
     /// </summary>
     public static void SetCurrentLanguage(Language lang)
     {
@@ -495,53 +494,61 @@ public class GlobalPersistanceData : MonoBehaviour
     private void Init()
     {
         //语言设置
+        // A language chosen through SetCurrentLanguage is read back. Without one, the system's
+        // language is used and not saved, so the texts follow the system at each start.
+        if (ES2.Exists("Language"))
+        {
+            CurrentLanguage = ES2.Load<Language>("Language");
+        }
+        else
         switch (Application.systemLanguage)
         {
             case SystemLanguage.Chinese:
-                SetCurrentLanguage(Language.CNSimple);
+                CurrentLanguage = Language.CNSimple;
 
                 break;
             case SystemLanguage.ChineseSimplified:
-                SetCurrentLanguage(Language.CNSimple);
+                CurrentLanguage = Language.CNSimple;
 
                 break;
             case SystemLanguage.ChineseTraditional:
-                SetCurrentLanguage(Language.CNTrad);
+                CurrentLanguage = Language.CNTrad;
 
                 break;
             case SystemLanguage.German:
-                SetCurrentLanguage(Language.German);
+                CurrentLanguage = Language.German;
 
                 break;
             case SystemLanguage.English:
-                SetCurrentLanguage(Language.English);
+                CurrentLanguage = Language.English;
 
                 break;
             case SystemLanguage.Japanese:
-                SetCurrentLanguage(Language.Japanese);
+                CurrentLanguage = Language.Japanese;
 
                 break;
             case SystemLanguage.Korean:
-                SetCurrentLanguage(Language.Korean);
+                CurrentLanguage = Language.Korean;
 
                 break;
             case SystemLanguage.Swedish:
-                SetCurrentLanguage(Language.Swedish);
+                CurrentLanguage = Language.Swedish;
 
                 break;
             case SystemLanguage.Danish:
-                SetCurrentLanguage(Language.Danish);
+                CurrentLanguage = Language.Danish;
 
                 break;
             case SystemLanguage.Thai:
-                SetCurrentLanguage(Language.Thai);
+                CurrentLanguage = Language.Thai;
                 break;
             // System languages without a Language entry fall back to English.
             default:
-                SetCurrentLanguage(Language.English);
+                CurrentLanguage = Language.English;
 
                 break;
         }
+        CurrentLanguageChangeEvent.Invoke(CurrentLanguage);
 
         SkillDataDict.Add(SkillTypeEnum.Charge, new SkillData("Charge", SkillTypeEnum.Charge));
         SkillDataDict.Add(SkillTypeEnum.Shield, new SkillData("Shield", SkillTypeEnum.Shield));
