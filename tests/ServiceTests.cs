@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -36,6 +37,14 @@ public class ServiceTests
         PlayerPrefs.SetString("HW_InstallTime", (RemoteConfig.GetSecondsByCurrentTime() - 3600).ToString());
         Assert.Contains("InterAd  admob one show", Log(IAP_Ad.ShowInterAd));
         EngineHost.Frames(3);
+
+        // FB two fails with AppLovin idle: the chain's next step, AppLovin, is asked for an ad.
+        BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+        object inter = typeof(AdMgr).GetField("interAd", own).GetValue(AdMgr.Instance);
+        inter.GetType().GetMethod("LoadFbTwoAd", own).Invoke(inter, null);
+        ((AudienceNetwork.InterstitialAd)inter.GetType().GetField("fbInter_2", own).GetValue(inter)).InterstitialAdDidFailWithError("Internal Error");
+        EngineHost.Frame();
+        Assert.True(AdMgr.Instance.applovininterisloaded);
         PlayerPrefs.SetInt("NoAds", 5);
         string log = Log(IAP_Ad.ShowInterAd);
         Assert.Contains("InterAd show no ad", log);

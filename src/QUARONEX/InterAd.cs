@@ -172,8 +172,9 @@ namespace QUARONEX
         }
         private void loadapplovinads()
         {
-            if (AdMgr.Instance.applovininterisloading==true || AdMgr.Instance.applovininterisloaded==true)
+            if (AdMgr.Instance.applovininterisloading==false && AdMgr.Instance.applovininterisloaded==false)
             {
+                AdMgr.Instance.applovininterisloading = true;
                 AppLovin.PreloadInterstitial();
             }
         }
