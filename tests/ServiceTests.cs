@@ -75,6 +75,16 @@ public class ServiceTests
         Assert.True(EngineHost.Tap("RestartBTN"));
         EngineHost.Frames(40);
         Assert.Null(Game.Find<Transform>("NativeAdWrapGo"));
+
+        // The panel hidden again while the next ad is still loading: that ad comes and shows.
+        AdMgr.Instance.ShowNativeAd();
+        AdMgr.Instance.HideNativeAd(true);
+        AdMgr.Instance.LoadNativeAd();
+        AdMgr.Instance.HideNativeAd(true);
+        EngineHost.Frame();
+        AdMgr.Instance.LoadNativeAd();
+        AdMgr.Instance.ShowNativeAd();
+        Assert.Null(Game.Find<Transform>("LocalAdWrapGo"));
     }
 
     [Fact]

@@ -118,7 +118,9 @@ namespace QUARONEX
                 return;
             }
 
-            if (FBNativeAd != null)
+            // An ad still loading, or loaded and not shown yet, is kept: disposed, it would never
+            // report back and its flags would stop every later load.
+            if (FBNativeAd != null && !IsNativeFacebookAdLoading && !IsNativeFacebookAdLoaded)
             {
                 FBNativeAd.Dispose();
                 FBNativeAd = null;
