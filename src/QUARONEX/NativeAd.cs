@@ -138,7 +138,7 @@ namespace QUARONEX
 
         private void OnClickLocal(GameObject go)
         {
-            Application.OpenURL(LocalNativeAdUrlAndroid);
+            Application.OpenURL(Application.platform == RuntimePlatform.IPhonePlayer ? LocalNativeAdUrlIos : LocalNativeAdUrlAndroid);
         }
 
         #region Facebook
@@ -162,7 +162,7 @@ namespace QUARONEX
 
             Debug.Log("NativeAd Facebook ad begin load:111");
 
-            FBNativeAd = new AudienceNetwork.NativeAd(androidNativeFacebookAdId);
+            FBNativeAd = new AudienceNetwork.NativeAd(Application.platform == RuntimePlatform.IPhonePlayer ? iosNativeFacebookAdId : androidNativeFacebookAdId);
             if (FBNativeAdListener)
             {
                 Destroy(FBNativeAdListener);
