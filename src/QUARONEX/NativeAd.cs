@@ -162,6 +162,11 @@ namespace QUARONEX
 
             Debug.Log("NativeAd Facebook ad begin load:111");
 
+            // The ad replaced here (a failed one on a retry, or one already shown) is disposed.
+            if (FBNativeAd != null)
+            {
+                FBNativeAd.Dispose();
+            }
             FBNativeAd = new AudienceNetwork.NativeAd(Application.platform == RuntimePlatform.IPhonePlayer ? iosNativeFacebookAdId : androidNativeFacebookAdId);
             if (FBNativeAdListener)
             {
