@@ -204,7 +204,10 @@ public class IAP_Ad {
         {
             Debug.LogError("IAP_Ad show revive false");
            
-            PlayerDiedUICtrl.Instance.setUIState(PlayerDiedUIState.AddShow);
+            if (PlayerDiedUICtrl.Instance)
+            {
+                PlayerDiedUICtrl.Instance.setUIState(PlayerDiedUIState.AddShow);
+            }
             Debug.LogError("IAP_Ad show revive false");
         }
 
