@@ -50,6 +50,7 @@ namespace QUARONEX
         public void Init()
         {
 #if UNITY_ANDROID 
+            FB_AD_1 = FB_AD_1_ANDROID;
             FB_AD_2 = FB_AD_2_ANDROID;
             Admob_AD_1 = Admob_AD_1_ANDROID;
 #elif UNITY_IOS
