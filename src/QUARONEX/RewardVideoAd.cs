@@ -102,6 +102,11 @@ namespace QUARONEX
                 Debug.Log(DebugTag + " fb two show");
                 FB_RewardVideoAd_2.Show();
             }
+            else if (isFbOneLoaded)
+            {
+                Debug.Log(DebugTag + " fb one show");
+                FB_RewardVideoAd_1.Show();
+            }
             else if (AdMgr.Instance.applovinrwisloaded)
             {
                 AdMgr.Instance.applovinrwisloaded = false;
@@ -296,6 +301,8 @@ namespace QUARONEX
 
             FB_RewardVideoAd_1.RewardedVideoAdDidClose = () =>
             {
+                isFbOneLoaded = false;
+
                 Debug.Log(DebugTag + "Ad is playFial");
             };
 
