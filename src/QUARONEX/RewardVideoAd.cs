@@ -46,6 +46,7 @@ namespace QUARONEX
         private bool IsNoAd = false;
 
         public bool isAdmobOnePlaySuccess = false;
+        private bool isFbPlaySuccess = false;
 
         public void Init()
         {
@@ -304,11 +305,18 @@ namespace QUARONEX
                 isFbOneLoaded = false;
 
                 Debug.Log(DebugTag + "Ad is playFial");
+                // Closed before it completed: the waiting callback gets the failure.
+                if (!isFbPlaySuccess)
+                {
+                    onRewardPlayFailed();
+                }
+                isFbPlaySuccess = false;
             };
 
             FB_RewardVideoAd_1.RewardedVideoAdComplete = () =>
             {
                 Debug.Log(DebugTag + "Ad is playSuccess");
+                isFbPlaySuccess = true;
                 if (OnRewardedAd != null)
                 {
                     OnRewardedAd();
@@ -370,11 +378,17 @@ namespace QUARONEX
                 isFbTwoLoaded = false;
 
                 Debug.Log(DebugTag + "Ad is playFial");
+                if (!isFbPlaySuccess)
+                {
+                    onRewardPlayFailed();
+                }
+                isFbPlaySuccess = false;
             };
 
             FB_RewardVideoAd_2.RewardedVideoAdComplete = () =>
             {
                 Debug.Log(DebugTag + "Ad is playSuccess");
+                isFbPlaySuccess = true;
                 if (OnRewardedAd != null)
                 {
                     OnRewardedAd();
