@@ -267,6 +267,10 @@ namespace QUARONEX
             isAdmobOneLoading = true;
             Debug.Log(DebugTag + "InitAdmobOne");
             //adview
+            if (admobInter_1 != null)
+            {
+                admobInter_1.Destroy();
+            }
             admobInter_1 = new GoogleMobileAds.Api.InterstitialAd(Admob_AD_1);
             //events
             admobInter_1.OnAdLoaded += InterstitialOnOnAdLoadedOne;
@@ -294,6 +298,10 @@ namespace QUARONEX
             isAdmobTwoLoading = true;
             Debug.Log(DebugTag + "InitAdmobTwo");
             //adview
+            if (admobInter_2 != null)
+            {
+                admobInter_2.Destroy();
+            }
             admobInter_2 = new GoogleMobileAds.Api.InterstitialAd(Admob_AD_2);
             //events
             admobInter_2.OnAdLoaded += InterstitialOnOnAdLoadedTwo;
@@ -322,6 +330,10 @@ namespace QUARONEX
             isAdmobThreeLoading = true;
             Debug.Log(DebugTag + "InitAdmobThree");
             //adview
+            if (admobInter_3 != null)
+            {
+                admobInter_3.Destroy();
+            }
             admobInter_3 = new GoogleMobileAds.Api.InterstitialAd(Admob_AD_3);
             //events
             admobInter_3.OnAdLoaded += InterstitialOnOnAdLoadedThree;

@@ -37,6 +37,8 @@ namespace GoogleMobileAds.Api
         {
             AdDispatch.Later(() => { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); });
         }
+
+        public void Destroy() { }
     }
 
     public class RewardBasedVideoAd
