@@ -437,6 +437,10 @@ namespace QUARONEX
                 return;
             }
             isFbOneLoading = true;
+            if (fbInter_1 != null)
+            {
+                fbInter_1.Dispose();
+            }
             fbInter_1 = new AudienceNetwork.InterstitialAd(FB_AD_1);
             // adGO is assigned in AdMgr.Start before the first load reaches this point.
             fbInter_1.Register(adGO);
@@ -506,6 +510,10 @@ namespace QUARONEX
                 return;
             }
             isFbTwoLoading = true;
+            if (fbInter_2 != null)
+            {
+                fbInter_2.Dispose();
+            }
             fbInter_2 = new AudienceNetwork.InterstitialAd(FB_AD_2);
             fbInter_2.Register(adGO);
 
@@ -557,6 +565,10 @@ namespace QUARONEX
                 return;
             }
             isFbThreeLoading = true;
+            if (fbInter_3 != null)
+            {
+                fbInter_3.Dispose();
+            }
             fbInter_3 = new AudienceNetwork.InterstitialAd(FB_AD_3);
             fbInter_3.Register(adGO);
 

@@ -272,6 +272,10 @@ namespace QUARONEX
 
             Debug.Log(DebugTag + "fbone is load");
 
+            if (FB_RewardVideoAd_1 != null)
+            {
+                FB_RewardVideoAd_1.Dispose();
+            }
             FB_RewardVideoAd_1 = new RewardedVideoAd(FB_AD_1);
             FB_RewardVideoAd_1.Register(adGO);
 
@@ -344,6 +348,10 @@ namespace QUARONEX
 
             Debug.Log(DebugTag + "fbtwo is load");
 
+            if (FB_RewardVideoAd_2 != null)
+            {
+                FB_RewardVideoAd_2.Dispose();
+            }
             FB_RewardVideoAd_2 = new RewardedVideoAd(FB_AD_2);
             FB_RewardVideoAd_2.Register(adGO);
 

@@ -27,6 +27,8 @@ namespace AudienceNetwork
             AdDispatch.Later(() => { if (InterstitialAdDidClose != null) InterstitialAdDidClose(); });
             return true;
         }
+
+        public void Dispose() { }
     }
 
     public class RewardedVideoAd
@@ -54,6 +56,8 @@ namespace AudienceNetwork
             });
             return true;
         }
+
+        public void Dispose() { }
     }
 
     public class NativeAd
