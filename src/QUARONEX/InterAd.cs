@@ -72,13 +72,14 @@ namespace QUARONEX
         /// </summary>
         public void Init()
         {
-            // Only the Android ids are copied into the active fields.
-            FB_AD_1 = FB_AD_1_ANDROID;
-            FB_AD_2 = FB_AD_2_ANDROID;
-            FB_AD_3 = FB_AD_3_ANDROID;
-            Admob_AD_1 = Admob_AD_1_ANDROID;
-            Admob_AD_2 = Admob_AD_2_ANDROID;
-            Admob_AD_3 = Admob_AD_3_ANDROID;
+            // An iOS device takes the iOS ids, any other platform the Android ids.
+            bool isIos = Application.platform == RuntimePlatform.IPhonePlayer;
+            FB_AD_1 = isIos ? FB_AD_1_IOS : FB_AD_1_ANDROID;
+            FB_AD_2 = isIos ? FB_AD_2_IOS : FB_AD_2_ANDROID;
+            FB_AD_3 = isIos ? FB_AD_3_IOS : FB_AD_3_ANDROID;
+            Admob_AD_1 = isIos ? Admob_AD_1_IOS : Admob_AD_1_ANDROID;
+            Admob_AD_2 = isIos ? Admob_AD_2_IOS : Admob_AD_2_ANDROID;
+            Admob_AD_3 = isIos ? Admob_AD_3_IOS : Admob_AD_3_ANDROID;
             Debug.Log(DebugTag + "init");
         }
         
