@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Entitas;
-using UnityEngine;
 
 /// <summary>
 /// Applies the attack-speed pick-up as a bonus. The tank's base AttackSpeed is kept and only the
@@ -33,19 +32,4 @@ public class MoreAttackSkillSystem : ReactiveSystem<GameEntity>
             GameMatcher.MoreAttackPropSkill
             ));
     }
-}
-
-[GameAttribute]
-public class BagCountCDComponent : IComponent
-{
-    /// <summary>
-    /// Seconds left until reload, counted down by BagCountUpdateSystem.
-    /// </summary>
-    public float cd;
-}
-
-[GameAttribute]
-public class CurrentBagCountComponent : IComponent
-{
-    public int value;
 }
