@@ -26,10 +26,10 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
     /// <summary>
     /// Sorted copies of the result sets. The first entry of each copy is used as the chosen target.
     /// </summary>
-    Dictionary<GameEntity, float> tank1;
-    Dictionary<GameEntity, float> exp1;
-    Dictionary<GameEntity, float> blood1;
-    Dictionary<GameEntity, float> shell1;
+    Dictionary<GameEntity, float> sortedTanks;
+    Dictionary<GameEntity, float> sortedExp;
+    Dictionary<GameEntity, float> sortedBlood;
+    Dictionary<GameEntity, float> sortedShells;
     float distance;
     float thinkValue;
     float lockTankScale;
@@ -54,10 +54,10 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
         tankEscape = new Dictionary<GameEntity, float>();
         tankAttack = new Dictionary<GameEntity, float>();
         tankFollow = new Dictionary<GameEntity, float>();
-        tank1 = new Dictionary<GameEntity, float>();
-        exp1 = new Dictionary<GameEntity, float>();
-        blood1 = new Dictionary<GameEntity, float>();
-        shell1 = new Dictionary<GameEntity, float>();
+        sortedTanks = new Dictionary<GameEntity, float>();
+        sortedExp = new Dictionary<GameEntity, float>();
+        sortedBlood = new Dictionary<GameEntity, float>();
+        sortedShells = new Dictionary<GameEntity, float>();
     }
 
     public void Execute()
@@ -108,10 +108,10 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                     tankAttack.Clear();
                     tankFollow.Clear();
                     shellDic.Clear();
-                    tank1.Clear();
-                    exp1.Clear();
-                    blood1.Clear();
-                    shell1.Clear();
+                    sortedTanks.Clear();
+                    sortedExp.Clear();
+                    sortedBlood.Clear();
+                    sortedShells.Clear();
                     ai.aIConfigure.currentTick = ai.aIConfigure.tick;
                     colls = Physics.OverlapSphere(ai.position.position, ai.aIConfigure.area, LayerCtrl.instance.TankMask | LayerCtrl.instance.PropMask);
                     // Dictionary.Add throws on a repeated key, so each entity may be added only
@@ -251,14 +251,14 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
 
                     if (bloodDic.Count > 0)
                     {
-                        blood1.Clear();
+                        sortedBlood.Clear();
                         // Takes the nearest health pickup. Holding a Health prop also triggers its
                         // skill here.
                         foreach (KeyValuePair<GameEntity, float> p in from p in bloodDic orderby p.Value ascending select p)
                         {
-                            blood1.Add(p.Key, p.Value);
+                            sortedBlood.Add(p.Key, p.Value);
                         }
-                        foreach (var item in blood1)
+                        foreach (var item in sortedBlood)
                         {
                             ai.ReplaceAIActionType(AIActionType.findBlood);
                             ai.aITarget.targetT.position = item.Key.gameObject.gameObject.transform.position;
@@ -287,12 +287,12 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                                     {
                                         if (tankAttack.Count == 0)
                                         {
-                                            exp1.Clear();
+                                            sortedExp.Clear();
                                             foreach (KeyValuePair<GameEntity, float> item in from item in expDic orderby item.Value ascending select item)
                                             {
-                                                exp1.Add(item.Key, item.Value);
+                                                sortedExp.Add(item.Key, item.Value);
                                             }
-                                            foreach (var item in exp1)
+                                            foreach (var item in sortedExp)
                                             {
                                                 ai.ReplaceAIActionType(AIActionType.findExp);
                                                 ai.aITarget.targetT.position = item.Key.gameObject.gameObject.transform.position;
@@ -310,14 +310,14 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                     // locking on.
                     if (tankEscape.Count > 0)
                     {
-                        tank1.Clear();
+                        sortedTanks.Clear();
                         // Ascending order puts the most negative score, the most dangerous rival,
                         // first.
                         foreach (KeyValuePair<GameEntity, float> p in from p in tankEscape orderby p.Value ascending select p)
                         {
-                            tank1.Add(p.Key, p.Value);
+                            sortedTanks.Add(p.Key, p.Value);
                         }
-                        foreach (var item in tank1)
+                        foreach (var item in sortedTanks)
                         {
                             ai.ReplaceAIActionType(AIActionType.escape);
                             // The lock and escape delays are tracked per ID, so the AI must face
@@ -330,14 +330,14 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                     }
                     else if (tankFollow.Count > 0)
                     {
-                        tank1.Clear();
+                        sortedTanks.Clear();
                         // Descending order puts the highest score first, the easiest rival to
                         // chase.
                         foreach (KeyValuePair<GameEntity, float> p in from p in tankFollow orderby p.Value descending select p)
                         {
-                            tank1.Add(p.Key, p.Value);
+                            sortedTanks.Add(p.Key, p.Value);
                         }
-                        foreach (var item in tank1)
+                        foreach (var item in sortedTanks)
                         {
                             ai.ReplaceAIActionType(AIActionType.followAttack);
                             delayedLockTargetTime(ai, item.Key);
@@ -348,12 +348,12 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                     }
                     else if (tankAttack.Count > 0)
                     {
-                        tank1.Clear();
+                        sortedTanks.Clear();
                         foreach (KeyValuePair<GameEntity, float> p in from p in tankAttack orderby p.Value descending select p)
                         {
-                            tank1.Add(p.Key, p.Value);
+                            sortedTanks.Add(p.Key, p.Value);
                         }
-                        foreach (var item in tank1)
+                        foreach (var item in sortedTanks)
                         {
                             delayedLockTargetTime(ai, item.Key);
                             break;
@@ -378,12 +378,12 @@ public class AIUpdateSystem : IInitializeSystem, IExecuteSystem
                                 shellDic.Add(item.gameObject.GetEntity(), distance);
                             }
                         }
-                        shell1.Clear();
+                        sortedShells.Clear();
                         foreach (KeyValuePair<GameEntity, float> p in from p in shellDic orderby p.Value ascending select p)
                         {
-                            shell1.Add(p.Key, p.Value);
+                            sortedShells.Add(p.Key, p.Value);
                         }
-                        foreach (var item in shell1)
+                        foreach (var item in sortedShells)
                         {
 
                             // Fires the shield only for the nearest shell (the loop breaks after
