@@ -24,13 +24,13 @@ public class AixuliFireSystem : ReactiveSystem<InputEntity>
       
         foreach (var item in entities)
         {
-            foreach (var team in tanks.GetEntities())
+            foreach (var tank in tanks.GetEntities())
             {
-                if (item.inputID.id == team.iD.ID)
+                if (item.inputID.id == tank.iD.ID)
                 {
-                    if (team.skillType.skill == SkillTypeEnum.xuliFire)
+                    if (tank.skillType.skill == SkillTypeEnum.xuliFire)
                     {
-                        if (team.skillPutDown.skillPutDowntype == SkillPutDownType.Down)
+                        if (tank.skillPutDown.skillPutDowntype == SkillPutDownType.Down)
                         {
                             xuliFireConfig = MyInfoData.getXuliFireConfigure(item.level.level);
                             // The threshold is two to four times the configured time in frames,
@@ -39,16 +39,16 @@ public class AixuliFireSystem : ReactiveSystem<InputEntity>
                             time = (int)Random.Range((int)(FPSCtrl.FPS * float.Parse(xuliFireConfig.time)) * 2, (int)(FPSCtrl.FPS * float.Parse(xuliFireConfig.time)) * 4);
                             // A value is drawn on every pass but only the first is kept, so one
                             // hold uses one fixed threshold.
-                            if (!team.hasaixuliFireRandomTime)
+                            if (!tank.hasaixuliFireRandomTime)
                             {
-                                team.AddaixuliFireRandomTime(time);
+                                tank.AddaixuliFireRandomTime(time);
                             }
 
-                            if (item.xuliTime.time >= team.aixuliFireRandomTime.value)
+                            if (item.xuliTime.time >= tank.aixuliFireRandomTime.value)
                             {
-                                team.ReplaceSkillPutDown(SkillPutDownType.Up);
+                                tank.ReplaceSkillPutDown(SkillPutDownType.Up);
                                 // Removing the threshold makes the next charge draw a fresh one.
-                                team.RemoveaixuliFireRandomTime();
+                                tank.RemoveaixuliFireRandomTime();
                                 break;
                             }
                         }
