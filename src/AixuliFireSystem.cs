@@ -36,7 +36,7 @@ public class AixuliFireSystem : ReactiveSystem<InputEntity>
                             // The threshold is two to four times the configured time in frames,
                             // e.g. time "0.5" at 30 FPS gives 15 frames, so 30 to 59, because the
                             // int overload excludes the maximum.
-                            time = (int)Random.Range((int)(FPSCtrl.FPS * float.Parse(xuliFireConfig.time)) * 2, (int)(FPSCtrl.FPS * float.Parse(xuliFireConfig.time)) * 4);
+                            time = Random.Range((int)(FPSCtrl.FPS * float.Parse(xuliFireConfig.time)) * 2, (int)(FPSCtrl.FPS * float.Parse(xuliFireConfig.time)) * 4);
                             // A value is drawn on every pass but only the first is kept, so one
                             // hold uses one fixed threshold.
                             if (!tank.hasaixuliFireRandomTime)

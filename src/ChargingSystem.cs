@@ -61,7 +61,7 @@ public class ChargingSystem : IExecuteSystem
 
                 if (characterCtrlDic.ContainsKey(item.iD.ID))
                 {
-                    characterCtrlDic[item.iD.ID].Move(item.gameObject.gameObject.transform.forward * item.charging.speed / (float)FPSCtrl.FPS);
+                    characterCtrlDic[item.iD.ID].Move(item.gameObject.gameObject.transform.forward * item.charging.speed / FPSCtrl.FPS);
                     // Height is pinned to zero so the controller's vertical drift never reaches
                     // the position component.
                     item.ReplacePosition(new Vector3(characterCtrlDic[item.iD.ID].transform.position.x, 0.0f, characterCtrlDic[item.iD.ID].transform.position.z));

@@ -98,7 +98,7 @@ public class NoHealthSystem : ReactiveSystem<GameEntity>
         tank.ReplaceAIConfigure(
             tank.aIConfigure.tick,
             1,
-            aiLevel.ToString(),
+            aiLevel,
             float.Parse(MyInfoData.getAIAreaConfigure(aiLevel).Radius),
             0,
             float.Parse(MyInfoData.getAIFollowAttackConfigure(aiLevel).time) * FPSCtrl.FPS,
