@@ -19,11 +19,9 @@ public class ChargingDistSystem : IExecuteSystem
     {
         foreach (var item in entity.GetEntities())
         {
-            float dist = item.charging.dist;
-            float s = item.charging.speed;
           
             // forward is a unit vector, so its magnitude adds nothing to the step.
-            item.ReplaceCharging(s, dist - item.gameObject.gameObject.transform.forward.magnitude * item.charging.speed * (1.0f / FPSCtrl.FPS));
+            item.ReplaceCharging(item.charging.speed, item.charging.dist - item.gameObject.gameObject.transform.forward.magnitude * item.charging.speed * (1.0f / FPSCtrl.FPS));
          
             if (item.charging.dist <= 0.1f)
             {

@@ -107,8 +107,7 @@ public class CreatHitEntitySystem : ReactiveSystem<GameEntity> {
         GameEntity hit = gamectx.CreateEntity();
         hit.AddID(entity.iD.ID);
         hit.AddName(entity.name.name);
-        Vector3 pos = entity.position.position;
-        hit.AddPosition(pos);
+        hit.AddPosition(entity.position.position);
         hit.AddAttackRange(entity.attackRange.attackRange);
         GetHurtValue(entity, hit);
         hit.AddShellType(entity.shellType.shelltype);
