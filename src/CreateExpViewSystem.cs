@@ -8,7 +8,7 @@ using UnityEngine;
 public class CreateExpViewSystem : ReactiveSystem<GameEntity>
 {
 
-	GameObject blood = Resources.Load<GameObject>("Exp");
+	GameObject exp = Resources.Load<GameObject>("Exp");
 
 	public CreateExpViewSystem(Contexts ctx) : base(ctx.game)
 	{
@@ -18,7 +18,7 @@ public class CreateExpViewSystem : ReactiveSystem<GameEntity>
 	{
 		foreach (var item in entities)
 		{
-			var go = PathologicalGames.PoolManager.Pools["p"].Spawn(blood, item.position.position, Quaternion.identity);
+			var go = PathologicalGames.PoolManager.Pools["p"].Spawn(exp, item.position.position, Quaternion.identity);
 			go.gameObject.LinkEntity(item);
 			item.ReplaceGameObject(go.gameObject);
 		}

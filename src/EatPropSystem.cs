@@ -9,7 +9,7 @@ using PathologicalGames;
 /// the entity.
 /// </summary>
 public class CreateMExpViewSystem : ReactiveSystem<GameEntity> {
-	GameObject blood = Resources.Load<GameObject> ("MExp");
+	GameObject mExp = Resources.Load<GameObject> ("MExp");
 
 	public CreateMExpViewSystem (Contexts ctx) : base(ctx.game.CreateCollector(GameMatcher.AllOf(GameMatcher.PropMExp,GameMatcher.Position)))
 	{
@@ -19,7 +19,7 @@ public class CreateMExpViewSystem : ReactiveSystem<GameEntity> {
 	{
 		foreach (var e in entities)
 		{
-			var transform = PoolManager.Pools["p"].Spawn(blood,e.position.position,Quaternion.identity);
+			var transform = PoolManager.Pools["p"].Spawn(mExp,e.position.position,Quaternion.identity);
 			EntityLinkExtension.LinkEntity(transform.gameObject, e);
 			e.ReplaceGameObject(transform.gameObject);
 
