@@ -47,14 +47,14 @@ public class BagCountUpdateSystem : IExecuteSystem
 {
     private readonly GameContext gamecontext;
     IGroup<GameEntity> group;
-    private ReLoadConfigure bagCountCD;
+    private ReLoadConfigure reLoadConfig;
 
     public BagCountUpdateSystem(Contexts ctx)
     {
         gamecontext = ctx.game;
         group = gamecontext.GetGroup(GameMatcher.AllOf(GameMatcher.Tank,GameMatcher.CurrentBagCount,GameMatcher.TankCanFire));
          // The reload time is read from config entry 1 once, at construction.
-         bagCountCD = MyInfoData.getReLoadConfigure(1);
+         reLoadConfig = MyInfoData.getReLoadConfigure(1);
     }
 
     public void Execute()
@@ -74,7 +74,7 @@ public class BagCountUpdateSystem : IExecuteSystem
                      item.tankCanFire.canFire = true;
                      // The next countdown starts from the configured time, which must parse as a
                      // float.
-                     item.ReplaceBagCountCD(float.Parse(bagCountCD.time));
+                     item.ReplaceBagCountCD(float.Parse(reLoadConfig.time));
                  }
             }
         }
