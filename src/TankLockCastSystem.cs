@@ -250,11 +250,11 @@ public class TankLockCastSystem : IExecuteSystem
                 {
                     if (item.isLock.entity.hasPosition)
                     {
-                        float pos = Vector3.Distance(tank.position.position, item.isLock.entity.position.position);
+                        float distance = Vector3.Distance(tank.position.position, item.isLock.entity.position.position);
                         // A manual lock holds only while the picked tank is within shootRange
                         // (inclusive) and rendered; otherwise the lock is dropped and the auto
                         // search takes over next frame.
-                        if (pos <= tank.shootRange.shootRange && item.isLock.entity.render.isRender)
+                        if (distance <= tank.shootRange.shootRange && item.isLock.entity.render.isRender)
                         {
                             if (tank.hasLockTarget == false)
                             {
