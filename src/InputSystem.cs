@@ -75,11 +75,11 @@ public class InputSystem : IInitializeSystem, IExecuteSystem
     {
         foreach (InputEntity entity in fireEntity.GetEntities())
         {
-            foreach (GameEntity iterator in gameEntities.GetEntities())
+            foreach (GameEntity tank in gameEntities.GetEntities())
             {
-                if (entity.inputID.id == iterator.iD.ID)
+                if (entity.inputID.id == tank.iD.ID)
                 {
-                    updateFireKey(entity, iterator, KeyCode.Space, (int)(FPSCtrl.FPS * iterator.attackSpeed.attackSpeed));
+                    updateFireKey(entity, tank, KeyCode.Space, (int)(FPSCtrl.FPS * tank.attackSpeed.attackSpeed));
                 }
             }
         }
