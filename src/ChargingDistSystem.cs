@@ -8,16 +8,16 @@ using Entitas;
 public class ChargingDistSystem : IExecuteSystem
 {
     private readonly GameContext gamectx;
-    private IGroup<GameEntity> entity;
+    private IGroup<GameEntity> group;
     public ChargingDistSystem(Contexts ctx)
     {
         gamectx = ctx.game;
-        entity = gamectx.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.Charging, GameMatcher.Position));
+        group = gamectx.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.Charging, GameMatcher.Position));
     }
 
     public void Execute()
     {
-        foreach (var item in entity.GetEntities())
+        foreach (var item in group.GetEntities())
         {
           
             // forward is a unit vector, so its magnitude adds nothing to the step.

@@ -8,7 +8,7 @@ using UnityEngine;
 public class ChargingSystem : IExecuteSystem
 {
     private readonly GameContext gamectx;
-    private IGroup<GameEntity> entity;
+    private IGroup<GameEntity> group;
     private GameObject tankCharacter;
     private CharacterController characterCtrl;
     private int id;
@@ -16,13 +16,13 @@ public class ChargingSystem : IExecuteSystem
     public ChargingSystem(Contexts ctx)
     {
         gamectx = ctx.game;
-        entity = gamectx.GetGroup(GameMatcher.AllOf(GameMatcher.Charging, GameMatcher.Tank));
+        group = gamectx.GetGroup(GameMatcher.AllOf(GameMatcher.Charging, GameMatcher.Tank));
         characterCtrlDic = new Dictionary<int, CharacterController>();
     }
 
     public void Execute()
     {
-        foreach (var item in entity.GetEntities())
+        foreach (var item in group.GetEntities())
         {
             if (!item.hasCharacterMove)
             {
