@@ -58,7 +58,7 @@ public class JoystickMoveSystem : ReactiveSystem<InputEntity>
 						direction = WorldDirection.getWorldDirection(input.joyStickDirection.direction);
 						item.ReplaceRotation(Quaternion.LookRotation(direction));
 
-						speed = (item.moveSpeed).speed;
+						speed = item.moveSpeed.speed;
 						item.ReplaceCurrentSpeed(speed);
 
 						if (characterCtrl != null)

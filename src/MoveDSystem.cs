@@ -33,7 +33,7 @@ public class MoveDSystem : ReactiveSystem<InputEntity>
 				item.ReplaceCurrentSpeed(item.moveSpeed.speed);
 						item.ReplaceRotation(Quaternion.LookRotation(WorldDirection.getWorldDirection(0)));
 						// Step is speed / FPS; e.g. speed 6 at 60 FPS gives 0.1 units.
-						var nextPosition = item.gameObject.gameObject.gameObject.transform.position + WorldDirection.getWorldDirection(0) * item.currentSpeed.currentSpeed / FPSCtrl.FPS;
+						var nextPosition = item.gameObject.gameObject.transform.position + WorldDirection.getWorldDirection(0) * item.currentSpeed.currentSpeed / FPSCtrl.FPS;
 						// Two rays start 0.3 up and 0.5 to either side and reach 1 plus the step
 						// length. The move only happens if both miss the scene and tank layers.
 						if (!Physics.Raycast(item.gameObject.gameObject.transform.position + Vector3.up * 0.3f + item.gameObject.gameObject.transform.right * 0.5f, WorldDirection.getWorldDirection(0), 1 + Vector3.Distance(nextPosition, item.gameObject.gameObject.transform.position), LayerCtrl.instance.SceneMask| LayerCtrl.instance.TankMask) && !Physics.Raycast(item.gameObject.gameObject.transform.position + Vector3.up * 0.3f - item.gameObject.gameObject.transform.right * 0.5f, WorldDirection.getWorldDirection(0), 1 + Vector3.Distance(nextPosition, item.gameObject.gameObject.transform.position), LayerCtrl.instance.SceneMask| LayerCtrl.instance.TankMask))
