@@ -416,7 +416,7 @@ public sealed class GameAttribute : Entitas.CodeGeneration.Attributes.ContextAtt
 public sealed class GameContext : Entitas.Context<GameEntity> {
 
     public GameContext() : base(
-        129,
+        GameComponentsLookup.TotalComponents,
         0,
         new ContextInfo(
             "Game",

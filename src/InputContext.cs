@@ -12,7 +12,7 @@ using Entitas;
 public sealed class InputContext : Entitas.Context<InputEntity> {
 
     public InputContext() : base(
-        36,
+        InputComponentsLookup.TotalComponents,
         0,
         new ContextInfo(
             "Input",
