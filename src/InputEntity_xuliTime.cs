@@ -10,19 +10,19 @@ public partial class InputEntity {
     public xuliTime xuliTime { get { return (xuliTime)GetComponent(InputComponentsLookup.xuliTime); } }
     public bool hasxuliTime { get { return HasComponent(InputComponentsLookup.xuliTime); } }
 
-    public void AddxuliTime(int newTime, int newI) {
+    public void AddxuliTime(int newTime, int newNextShell) {
         var index = InputComponentsLookup.xuliTime;
         var component = CreateComponent<xuliTime>(index);
         component.time = newTime;
-        component.i = newI;
+        component.nextShell = newNextShell;
         AddComponent(index, component);
     }
 
-    public void ReplacexuliTime(int newTime, int newI) {
+    public void ReplacexuliTime(int newTime, int newNextShell) {
         var index = InputComponentsLookup.xuliTime;
         var component = CreateComponent<xuliTime>(index);
         component.time = newTime;
-        component.i = newI;
+        component.nextShell = newNextShell;
         ReplaceComponent(index, component);
     }
 

@@ -55,7 +55,7 @@ public class xuliTime : IComponent
     /// time is compared against a threshold in frames, so it counts frames.
     /// </summary>
     public int time;
-    public int i;
+    public int nextShell;
 }
 
 

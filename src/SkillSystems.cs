@@ -8,7 +8,7 @@ using UnityEngine;
 /// InputChargeSkill) and the skill's level, the player's upgrade level
 /// (GlobalPersistanceData.GetSkillLevel) or 1 for AI. CoolDown counts frames until the skill can be
 /// used again; xuliTime.time the frames it is held (xuliFire) or still acting (SpeedUp, Shield),
-/// xuliTime.i the next charged shell to fire.
+/// xuliTime.nextShell the next charged shell to fire.
 /// </summary>
 public class SelectSkillSystem : ReactiveSystem<GameEntity>
 {
@@ -141,7 +141,7 @@ public class SkillInputSystem : IExecuteSystem
     void xuliFire(GameEntity tank, InputEntity input)
     {
         XuliFireConfigure config = MyInfoData.getXuliFireConfigure(input.level.level);
-        int next = input.xuliTime.i;
+        int next = input.xuliTime.nextShell;
         if (next > 0)
         {
             if (next <= tank.xuliFireShell.count)
