@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class CameraCtrl : MonoBehaviour {
     Vector3 TargetPos;
-    Vector3 v = Vector3.zero;
+    Vector3 offset = Vector3.zero;
     Vector3 pos = Vector3.zero;
     Vector3 moveYDirection = Vector3.zero;//Y移动方向
     public static Vector3 upSkillMove = Vector3.zero;
@@ -80,14 +80,14 @@ public class CameraCtrl : MonoBehaviour {
         if (entity.iD.ID == MyInfoData.ID) {
             // Shifts the camera in X and Z so its centre ray hits the floor at the tank, keeping
             // the current height. The jump is immediate, not eased.
-            v = resetCameraPosition(entity.position.position);
-            TargetPos.x = (TargetPos + v).x;
-            TargetPos.z = (TargetPos + v).z;
+            offset = resetCameraPosition(entity.position.position);
+            TargetPos.x = (TargetPos + offset).x;
+            TargetPos.z = (TargetPos + offset).z;
             transform.position = TargetPos;
             // Unit vector from the tank to the camera. moveY and upSkillmoveY slide along it, so
             // zooming stays on the same line of sight.
             moveYDirection = (transform.position - entity.position.position).normalized;
-            v = transform.position - entity.position.position;
+            offset = transform.position - entity.position.position;
             Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(GameMatcher.Tank, GameMatcher.Position))
                    .OnEntityAdded -= addPosition;
         }
@@ -109,8 +109,8 @@ public class CameraCtrl : MonoBehaviour {
     /// 移动坐标
     /// </summary>
     void move(IGroup<GameEntity> group, GameEntity entity, int index, IComponent previousComponent, IComponent newComponent) {
-        TargetPos.x = (entity.position.position + v + upSkillMove).x;
-        TargetPos.z = (entity.position.position + v + upSkillMove).z;
+        TargetPos.x = (entity.position.position + offset + upSkillMove).x;
+        TargetPos.z = (entity.position.position + offset + upSkillMove).z;
     }
     /// <summary>
     /// 偏移的Y的位置
