@@ -9,9 +9,9 @@ public class WorldDirection
 	public static Vector3 getWorldDirection(int i)
     {
 		Vector3 v = Vector3.zero;
-		Vector3 newv = Vector3.zero;
-		newv = Camera.main.transform.position;
-      var v1=  Camera.main.WorldToScreenPoint(newv);
+		Vector3 cameraPos = Vector3.zero;
+		cameraPos = Camera.main.transform.position;
+      var v1=  Camera.main.WorldToScreenPoint(cameraPos);
         switch (i)
         {
 			case 0:
@@ -37,8 +37,8 @@ public class WorldDirection
 
 		v1 = Camera.main.ScreenToWorldPoint(v1);
 		// Keeping the camera's height makes the result a flat direction.
-		v1.y = newv.y;
-		v = (v1 - newv).normalized;
+		v1.y = cameraPos.y;
+		v = (v1 - cameraPos).normalized;
 	
 		return v;
     }
@@ -46,18 +46,18 @@ public class WorldDirection
     {
 
 		Vector3 v1 = Vector3.zero;
-		Vector3 newv = Vector3.zero;
-		newv = Camera.main.transform.position;
-		newv.y = 0;
-		var v2 = Camera.main.WorldToScreenPoint(newv);
+		Vector3 cameraPos = Vector3.zero;
+		cameraPos = Camera.main.transform.position;
+		cameraPos.y = 0;
+		var v2 = Camera.main.WorldToScreenPoint(cameraPos);
 		// The input is normalized to a 10-pixel offset, so only its direction counts, not how far
 		// the stick is pushed.
 		v2.x = v2.x + v.normalized.x*10;
 		v2.y = v2.y + v.normalized.y*10;
 		v1 = Camera.main.ScreenToWorldPoint(v2);
-		v1.y = newv.y;
+		v1.y = cameraPos.y;
 
-		Vector3 worldDirection = (v1 - newv).normalized;
+		Vector3 worldDirection = (v1 - cameraPos).normalized;
 		return worldDirection;
 
 
