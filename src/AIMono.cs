@@ -15,7 +15,7 @@ public class AIMono:MonoBehaviour {
     private IGroup<GameEntity> group;
 
     private int id;
-    private RaycastHit ray;
+    private RaycastHit hit;
     private void Start()
     {
         ctx = Contexts.sharedInstance;
@@ -62,7 +62,7 @@ public class AIMono:MonoBehaviour {
                         yield return null;
                         Vector2 vec2 = UnityEngine.Random.insideUnitCircle;
                         targetPoint = new Vector3(UnityEngine.Random.Range(-30, 30), 0, UnityEngine.Random.Range(-30, 30));
-                    } while (Physics.Raycast(transform.position, targetPoint - transform.position, out ray, Vector3.Distance(targetPoint, transform.position)));
+                    } while (Physics.Raycast(transform.position, targetPoint - transform.position, out hit, Vector3.Distance(targetPoint, transform.position)));
 
                     hasNextPoint = true;
                     isMoving = true;
