@@ -16,7 +16,7 @@ public class ShellExplosionCtrl : MonoBehaviour
     {
         shellExplosion = GetComponentInChildren<ParticleSystem>();
         shellExplosion.Play();
-        StartCoroutine(wait1Second());
+        StartCoroutine(waitExplosionTime());
     }
 
 
@@ -87,7 +87,7 @@ public class ShellExplosionCtrl : MonoBehaviour
     /// 爆炸持续时间
     /// </summary>
     /// <returns></returns>
-    IEnumerator wait1Second()
+    IEnumerator waitExplosionTime()
     {
         yield return new WaitForSeconds(0.5f);
         //回收特效
