@@ -36,8 +36,8 @@ public class CFXListCtrl : MonoBehaviour {
     /// <summary>
     /// Effects added in the same frame are merged with each other before anything spawns.
     /// </summary>
-    public void addCFX(CFXObject dic) {
-        cfxList.Add(dic);
+    public void addCFX(CFXObject cfx) {
+        cfxList.Add(cfx);
     }
 
     //计算重合的点再集中显示
