@@ -111,9 +111,7 @@ public class ShellCtrl : MonoBehaviour {
         {
             //弹性炮弹打到场景
 
-            Vector3 firwardDir = transform.forward;
-
-            Vector3 reflectDir = Vector3.Reflect(firwardDir, cPoint.normal);
+            Vector3 reflectDir = Vector3.Reflect(transform.forward, cPoint.normal);
 
             // Y is dropped so the bounce stays on the ground plane.
             Vector3 simpleDir = new Vector3(reflectDir.x, 0, reflectDir.z);

@@ -148,11 +148,9 @@ public class TankCharacterCtrl : MonoBehaviour
                 //设置了目标对象是一个空的transform所以这里还是要计算可能需要优化
                 aiPath.target = entity.aITarget.targetT;
 
-                var charPos = transform.position;
-
                 // Distance measured on the ground plane only. Within 4 units the tank halts but
                 // keeps the target.
-                if(Vector3.Distance(new Vector3(charPos.x, 0, transform.position.z), 
+                if(Vector3.Distance(new Vector3(transform.position.x, 0, transform.position.z), 
                     new Vector3(entity.aITarget.targetT.position.x,
                     0, entity.aITarget.targetT.position.z)) <= 4)
                 {
