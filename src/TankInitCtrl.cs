@@ -309,7 +309,7 @@ public class TankInitCtrl : MonoBehaviour
             game.isAI = true;
             // index starts at 1 and is never reset, so AIs are numbered in spawn order. Calling
             // init again keeps counting up.
-            game.AddAIConfigure(aiCount, index, ((object)aiLevel).ToString(),
+            game.AddAIConfigure(aiCount, index, aiLevel,
                                 float.Parse(MyInfoData.getAIAreaConfigure(aiLevel).Radius),//广播范围
                                 0,//广播时间
                                 float.Parse(MyInfoData.getAIFollowAttackConfigure(aiLevel).time) * FPSCtrl.FPS,//追击时间
@@ -350,7 +350,7 @@ public class TankInitCtrl : MonoBehaviour
             }
             else
             {
-                game.AddName(((object)GlobalPersistanceData.MyName).ToString());
+                game.AddName(GlobalPersistanceData.MyName.ToString());
             }
         }
         //生成角色组件（带组件）

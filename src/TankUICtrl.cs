@@ -112,7 +112,7 @@ public class TankUICtrl : MonoBehaviour
         // 1.負責管理 Health
         if (!HealthDic.ContainsKey(entity.iD.ID))
         {
-            GameObject healthObj = Instantiate(TankUIPrefab) as GameObject;
+            GameObject healthObj = Instantiate(TankUIPrefab);
             healthObj.transform.SetParent(HealthRect);
             healthObj.GetComponent<HealthCtrl>().SetID(entity.iD.ID);
 
@@ -130,7 +130,7 @@ public class TankUICtrl : MonoBehaviour
         // 2.負責管理 Name
         if (!NameDic.ContainsKey(entity.iD.ID))
         {
-            GameObject nameObj = Instantiate(TankNamePrefab) as GameObject;
+            GameObject nameObj = Instantiate(TankNamePrefab);
             nameObj.transform.SetParent(NameRect);
 
             nameObj.GetComponent<TankNameCtrl>().SetID(entity.iD.ID, entity);
