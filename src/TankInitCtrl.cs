@@ -30,7 +30,7 @@ public class TankInitCtrl : MonoBehaviour
     {
         for (int i = 0; i < initGames.Length; i++)
         {
-            GameObject game = Instantiate(initGames[i]);
+            Instantiate(initGames[i]);
         }
     }
     void Start()
