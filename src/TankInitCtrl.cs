@@ -69,10 +69,10 @@ public class TankInitCtrl : MonoBehaviour
 
         GameEntity nextMap = Ctx.game.CreateEntity();
         nextMap.isNextMap = true;
-        // This local hides the AI counter field. Range(1, 1000) returns 1..999, so the map number
+        // Range(1, 1000) returns 1..999, so the map number
         // is 1..3 (for example 500 % 3 + 1 = 3).
-        int index = UnityEngine.Random.Range(1, 1000) % 3 + 1;
-        nextMap.AddNum(index);
+        int mapNum = UnityEngine.Random.Range(1, 1000) % 3 + 1;
+        nextMap.AddNum(mapNum);
 
         //相机
         GameEntity camera = Ctx.game.CreateEntity();
