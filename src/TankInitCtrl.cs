@@ -117,7 +117,7 @@ public class TankInitCtrl : MonoBehaviour
         // Integer division takes the thousands part of the tank ID, for example 2003 gives
         // "tank2". The player always gets entity ID 1.
         string tankname = "tank" + GlobalPersistanceData.MyCurrentTankID.Value / 1000;
-        setEntityComponent(tank, 1, tankname, new Vector3(0, 0, 20), false, string.Empty);
+        setEntityComponent(tank, MyInfoData.ID, tankname, new Vector3(0, 0, 20), false, string.Empty);
 
         yield return null;
         yield return null;
