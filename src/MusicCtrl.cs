@@ -24,7 +24,7 @@ public class MusicCtrl : MonoBehaviour {
         DontDestroyOnLoad(this.gameObject);
 
         UnityEngine.Object.Instantiate(masterAudio);
-        GameObject g = (GameObject)UnityEngine.Object.Instantiate(playListCtrl);
+        GameObject g = UnityEngine.Object.Instantiate(playListCtrl);
         playlistController = g.GetComponent<PlaylistController>();
         playlistController.PlaylistVolume = 0.3f;
         g.transform.parent = this.transform;
