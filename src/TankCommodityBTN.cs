@@ -55,10 +55,10 @@ public class TankCommodityBTN :MonoBehaviour
 		//有购买
 		if (flag) {
 			LockImage.enabled = false;
-			GetComponent<Image> ().sprite = Resources.Load<Sprite> ("UI/颜色选择-大") as Sprite;
+			GetComponent<Image> ().sprite = Resources.Load<Sprite> ("UI/颜色选择-大");
 		} else {
 			LockImage.enabled = true;
-			GetComponent<Image> ().sprite = Resources.Load<Sprite> ("UI/未解锁颜色-大") as Sprite;
+			GetComponent<Image> ().sprite = Resources.Load<Sprite> ("UI/未解锁颜色-大");
 
 			switch(costType){
 				case CostType.none:
