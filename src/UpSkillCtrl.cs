@@ -170,9 +170,8 @@ public class UpSkillCtrl: UIBase
     {
         currentSkillLevel = level;
 
-        string sourceName = skill;
         // Enum.Parse throws if the name is not a SkillType member.
-        SkillType skillType = (SkillType)System.Enum.Parse(typeof(SkillType), sourceName);
+        SkillType skillType = (SkillType)System.Enum.Parse(typeof(SkillType), skill);
 
         // The choice goes out as an input entity flagged UpSkill, carrying the level, the player's
         // ID and the skill type.
