@@ -144,7 +144,7 @@ public class UpSkillCtrl: UIBase
     /// </summary>
     private void UpSkillLevelView(int level)
     {
-        List<string> temp = MyInfoData.getRandomSkill(level);
+        List<string> skillNames = MyInfoData.getRandomSkill(level);
 
         for (int i = 0; i < toggles.Length; i++)
         {
@@ -153,14 +153,14 @@ public class UpSkillCtrl: UIBase
 
         // Hides the trailing toggles that are not needed: 4 toggles and 3 skills hide the last
         // one.
-        for (int i = 0; i < toggles.Length - temp.Count; i++)
+        for (int i = 0; i < toggles.Length - skillNames.Count; i++)
         {
             toggles[toggles.Length - 1 - i].gameObject.SetActive(false);
         }
 
-        for (int i = 0; i < temp.Count; i++)
+        for (int i = 0; i < skillNames.Count; i++)
         {
-            toggles[i].transform.GetComponent<SkillToggleItem>().setSkillInfo(temp[i], getUpSkillSprite(temp[i]).upSkillImage, level,	getUpSkillSprite(temp[i]).id);
+            toggles[i].transform.GetComponent<SkillToggleItem>().setSkillInfo(skillNames[i], getUpSkillSprite(skillNames[i]).upSkillImage, level,	getUpSkillSprite(skillNames[i]).id);
         }
 
         Show();
