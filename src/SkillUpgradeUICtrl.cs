@@ -262,38 +262,38 @@ public class SkillUpgradeUICtrl : MonoBehaviour
 	void ShowDescrip(GameObject  g){
 		DetectCurrentSkillLevelDisableBTN ();
 		int nextLevel=GlobalPersistanceData.Instance.SkillDataDict[CurrentSkillIndex].SkillLevel.Value + 1;
-		int levelUP2 = 0;
+		int nextLevelCost = 0;
 
 		switch(CurrentSkillIndex)
 		{
 			case SkillTypeEnum.Charge:
 				if (MyInfoData.getSkillLevelUpCostConfig ("ChongFeng" + (nextLevel).ToString ()) != null) {
-					levelUP2 = int.Parse (MyInfoData.getSkillLevelUpCostConfig ("ChongFeng" + (nextLevel).ToString ()).CoinCost);
+					nextLevelCost = int.Parse (MyInfoData.getSkillLevelUpCostConfig ("ChongFeng" + (nextLevel).ToString ()).CoinCost);
 				}
 				break;
 
 			case SkillTypeEnum.Shield:
 				if(MyInfoData.getSkillLevelUpCostConfig("HuDun"+(nextLevel).ToString())!=null)
 				{
-					levelUP2=int.Parse( MyInfoData.getSkillLevelUpCostConfig("HuDun"+(nextLevel).ToString()).CoinCost);
+					nextLevelCost=int.Parse( MyInfoData.getSkillLevelUpCostConfig("HuDun"+(nextLevel).ToString()).CoinCost);
 				}
 
 				break;
 
 			case SkillTypeEnum.SpeedUp:
 				if(MyInfoData.getSkillLevelUpCostConfig("JiaSu"+(nextLevel).ToString())!=null){
-					levelUP2=int.Parse( MyInfoData.getSkillLevelUpCostConfig("JiaSu"+(nextLevel).ToString()).CoinCost);
+					nextLevelCost=int.Parse( MyInfoData.getSkillLevelUpCostConfig("JiaSu"+(nextLevel).ToString()).CoinCost);
 				}
 					
 				break;
 
 			case SkillTypeEnum.xuliFire:
 				if(MyInfoData.getSkillLevelUpCostConfig("XvLi"+(nextLevel).ToString())!=null){
-					levelUP2=int.Parse( MyInfoData.getSkillLevelUpCostConfig("XvLi"+(nextLevel).ToString()).CoinCost);
+					nextLevelCost=int.Parse( MyInfoData.getSkillLevelUpCostConfig("XvLi"+(nextLevel).ToString()).CoinCost);
 				}
 				break;
 		}	
-		LevelUpCostText.text=levelUP2.ToString();
+		LevelUpCostText.text=nextLevelCost.ToString();
 		//已经显示的先设为不显示
 		if(g!=CurrentGRP)
 		{
