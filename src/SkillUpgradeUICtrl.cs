@@ -240,7 +240,7 @@ public class SkillUpgradeUICtrl : MonoBehaviour
     public static void Show()
     {
 		// Fades in over 0.5 s, but input is enabled at once, not when the fade ends.
-		ShortcutExtensions46.DOFade(Instance.GetComponent<CanvasGroup>(),1,0.5f);
+		Instance.GetComponent<CanvasGroup>().DOFade(1,0.5f);
         Instance.GetComponent<CanvasGroup>().interactable = true;
         Instance.GetComponent<CanvasGroup>().blocksRaycasts = true;
     }
