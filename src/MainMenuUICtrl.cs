@@ -255,9 +255,9 @@ public class MainMenuUICtrl : MonoBehaviour
 
         // The page is taken from the first digit of the current tank ID. For example, tank 23
         // gives '2', which becomes page index 1.
-        string a = GlobalPersistanceData.MyCurrentTankID.Value.ToString();
-        Debug.Log(a);
-        CurrentShowTankCanvasIndex = int.Parse(a[0].ToString()) - 1;
+        string tankIdText = GlobalPersistanceData.MyCurrentTankID.Value.ToString();
+        Debug.Log(tankIdText);
+        CurrentShowTankCanvasIndex = int.Parse(tankIdText[0].ToString()) - 1;
         // Wraps into 0..3. A first digit of 0 gives -1, which becomes 3. The hard-coded 4 assumes
         // exactly four TankCanvases.
         CurrentShowTankCanvasIndex = (int)Mathf.Repeat(CurrentShowTankCanvasIndex, 4);
