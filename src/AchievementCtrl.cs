@@ -114,47 +114,47 @@ public class AchievementCtrl : MonoBehaviour
     /// </summary>
     string getContentTxt(int contentID)
     {
-        string temp = string.Empty;
-        var a = MyInfoData.getTextConfigure(contentID);
+        string text = string.Empty;
+        var textConfig = MyInfoData.getTextConfigure(contentID);
 
         if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.CNSimple)
         {
-            temp = a.CNSimple;
+            text = textConfig.CNSimple;
         }
         else if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.CNTrad)
         {
-            temp = a.CNTrad;
+            text = textConfig.CNTrad;
         }
         else if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.English)
         {
-            temp = a.English;
+            text = textConfig.English;
         }
         else if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.Japanese)
         {
-            temp = a.Japanese;
+            text = textConfig.Japanese;
         }
         else if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.German)
         {
-            temp = a.German;
+            text = textConfig.German;
         }
         else if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.Swedish)
         {
-            temp = a.Swedish;
+            text = textConfig.Swedish;
         }
         else if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.Danish)
         {
-            temp = a.Danish;
+            text = textConfig.Danish;
         }
         else if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.Thai)
         {
-            temp = a.Thai;
+            text = textConfig.Thai;
         }
         else if (GlobalPersistanceData.GetCurrentLanguage() == GlobalPersistanceData.Language.Korean)
         {
-            temp = a.Korean;
+            text = textConfig.Korean;
         }
 
-        return temp;
+        return text;
     }
 
     /// <summary>
