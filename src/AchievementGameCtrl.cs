@@ -47,14 +47,14 @@ public class AchievementGameCtrl : MonoBehaviour {
     /// <summary>
     /// 往上移动
     /// </summary>
-    void Up(float offset) {
-        rect.DOAnchorPosY(offset, 1.5f);
+    void Up(float targetY) {
+        rect.DOAnchorPosY(targetY, 1.5f);
     }
     /// <summary>
     /// 往下移动
     /// </summary>
-    void Down(float offset) {
-        rect.DOAnchorPosY(offset, 1.5f);
+    void Down(float targetY) {
+        rect.DOAnchorPosY(targetY, 1.5f);
     }
     /// <summary>
     /// 动画
