@@ -23,10 +23,10 @@ public class TipsCtrl : MonoBehaviour
         get{
             if(_instance==null)
             {
-                GameObject prefab=(GameObject)Instantiate(Resources.Load("Tips"));
-                _instance=prefab.GetComponent<TipsCtrl>();
+                GameObject tipsObject=(GameObject)Instantiate(Resources.Load("Tips"));
+                _instance=tipsObject.GetComponent<TipsCtrl>();
 
-                GameObject.DontDestroyOnLoad(prefab);
+                GameObject.DontDestroyOnLoad(tipsObject);
             }
             return _instance;
         }
