@@ -38,9 +38,9 @@ public class TokenNotEnoghUICtrl : MonoBehaviour
           Hide();
         });
 
-       foreach(TextView a in GetComponentsInChildren<TextView>())
+       foreach(TextView item in GetComponentsInChildren<TextView>())
         {
-            a.Init();
+            item.Init();
         }
 	}
 
