@@ -25,7 +25,7 @@ public class AchievementCtrl : MonoBehaviour
     public static AchievementCtrl instance;
 
     /// <summary>
-    /// Rows are matched to goals by GameObject name in Init. ButtonOnclick starts the reward
+    /// Rows are matched to goals by their own name field in Init. ButtonOnclick starts the reward
     /// animation from a fixed index, so the list must keep this order: shells, coins, kills, games,
     /// best kills, login, skins.
     /// </summary>
@@ -207,8 +207,8 @@ public class AchievementCtrl : MonoBehaviour
     {
         for (int i = 0; i < AchievementItems.Count; i++)
         {
-            // Rows are identified by their GameObject name, so renaming a row in the scene
-            // silently skips it.
+            // Rows are identified by the row's own name field, which hides the GameObject name, so
+            // a row whose name field matches no goal is silently skipped.
             if (AchievementItems[i].name == "一共发射炮弹")
             {
                 AchievementItems[i].Imagetype.sprite = Sprite_ShootCount;
