@@ -468,7 +468,7 @@ namespace QUARONEX
                     // This is set after the flags were cleared above, so the no-fill lock takes
                     // effect.
                     isFbOneLoading = true;
-                   AdMgr.Instance.StartCoroutine(FbOneDelay600SRequest(() => isFbOneLoading = false));
+                   AdMgr.Instance.StartCoroutine(FbDelay600SRequest(() => isFbOneLoading = false));
                 }
                 LoadAdmobTwoAd();
                 Debug.Log(DebugTag + "FB onw ad failed then load admobtwo");
@@ -489,7 +489,7 @@ namespace QUARONEX
         /// Shared by all three FB slots. Each passes a callback that clears its own loading flag
         /// after 600 s.
         /// </summary>
-        IEnumerator FbOneDelay600SRequest(Action onDelayEnd)
+        IEnumerator FbDelay600SRequest(Action onDelayEnd)
         {
             yield return new WaitForSeconds(600);
             onDelayEnd();
@@ -536,7 +536,7 @@ namespace QUARONEX
                 {
                     Debug.Log(DebugTag + "FB two ad failed with no fill");
                     isFbTwoLoading = true;
-                    AdMgr.Instance.StartCoroutine(FbOneDelay600SRequest(() => isFbTwoLoading = false));
+                    AdMgr.Instance.StartCoroutine(FbDelay600SRequest(() => isFbTwoLoading = false));
                 }
                 loadapplovinads();
                 Debug.Log(DebugTag + "FB two ad failed then load applovin");
@@ -591,7 +591,7 @@ namespace QUARONEX
                 {
                     Debug.Log(DebugTag + "FB three ad failed with no fill");
                     isFbThreeLoading = true;
-                    AdMgr.Instance.StartCoroutine(FbOneDelay600SRequest(() => isFbThreeLoading = false));
+                    AdMgr.Instance.StartCoroutine(FbDelay600SRequest(() => isFbThreeLoading = false));
                 }
 
                 // Runs even after no fill, so Admob three is tried at once.
