@@ -70,9 +70,9 @@ public class RemoteConfig : MonoBehaviour
         Debug.Log("Server request");
         string url = "http://remote-config.example/api.php/index/config/appid/APP_ID";
         // The coroutine resumes after the request completes.
-        WWW newUrl = new WWW(url);
-        yield return newUrl;
-        string configStr = newUrl.text;
+        WWW www = new WWW(url);
+        yield return www;
+        string configStr = www.text;
         Debug.Log("Server:" + configStr);
         // Fields are assigned in order. If an exception is thrown partway, earlier fields keep the
         // server values and later ones keep the defaults.
