@@ -252,7 +252,6 @@ public class AdMgr : MonoBehaviour
         // Seconds since the Unix epoch in UTC, so time zone changes do not shift the show
         // interval.
         DateTime StartTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);    //获取时间戳
-        var seconds = (int)(DateTime.UtcNow - StartTime).TotalSeconds;
-        return seconds;
+        return (int)(DateTime.UtcNow - StartTime).TotalSeconds;
     }
 }

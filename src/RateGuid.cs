@@ -67,8 +67,7 @@ public class RateGuid : MonoBehaviour
     static long GetSecondsByCurrentTime()
     {
         System.DateTime StartTime = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
-        long TimeStamp = (int)(System.DateTime.UtcNow - StartTime).TotalSeconds;
-        return TimeStamp;
+        return (int)(System.DateTime.UtcNow - StartTime).TotalSeconds;
     }
 
     /// <summary>

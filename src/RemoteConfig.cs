@@ -112,8 +112,7 @@ public class RemoteConfig : MonoBehaviour
     public static long GetSecondsByCurrentTime()
     {
         DateTime StartTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        long TimeStamp = (int)(DateTime.UtcNow - StartTime).TotalSeconds;
-        return TimeStamp;
+        return (int)(DateTime.UtcNow - StartTime).TotalSeconds;
     }
 
     /// <summary>
