@@ -242,8 +242,7 @@ namespace QUARONEX
 
         private AdRequest getAdmobRequest ()
         {
-            var requestBuilder = new AdRequest.Builder();
-            return requestBuilder.Build();
+            return new AdRequest.Builder().Build();
         }
 
         #region admobTable

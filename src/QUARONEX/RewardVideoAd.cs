@@ -201,8 +201,7 @@ namespace QUARONEX
 
         AdRequest getAdmobRequest()
         {
-            AdRequest.Builder builder = new AdRequest.Builder();
-            return builder.Build();
+            return new AdRequest.Builder().Build();
         }
 
         #endregion
